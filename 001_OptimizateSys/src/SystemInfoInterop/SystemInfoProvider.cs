@@ -1,0 +1,48 @@
+namespace SystemInfoInterop
+{
+    using System.Runtime.CompilerServices;
+    using System.Runtime.InteropServices;
+
+    internal class SystemInfoProvider
+    {
+        private static SystemInfo cachedInfo;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public SystemInfoProvider()
+        {
+            // Static field: every new provider re-queries and overwrites the value all instances
+            // share.
+            cachedInfo = new SystemInfo();
+            GetSystemInfo(ref cachedInfo);
+        }
+
+        [DllImport("kernel32.dll", EntryPoint = "GetSystemInfo")]
+        private static extern void GetSystemInfo(ref SystemInfo info);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public SystemInfo GetCachedInfo()
+        {
+            SystemInfo info;
+            // Struct copy, so caller edits never touch the cached value.
+            info = cachedInfo;
+            return info;
+        }
+
+        /// <summary>
+        /// The native call fills fields by position, so their order must not change.
+        /// </summary>
+        public struct SystemInfo
+        {
+            public uint OemId;
+            public uint PageSize;
+            public uint MinimumApplicationAddress;
+            public uint MaximumApplicationAddress;
+            public uint ActiveProcessorMask;
+            public uint ProcessorCount;
+            public uint ProcessorType;
+            public uint AllocationGranularity;
+            public uint ProcessorLevel;
+            public uint ProcessorRevision;
+        }
+    }
+}
