@@ -1,0 +1,23 @@
+using System;
+using System.IO;
+using Common;
+
+namespace App.Paths
+{
+    /// <summary>
+    /// Where the program keeps its own data: a folder under the user's application-data folder.
+    /// </summary>
+    public static class AppPathSettings
+    {
+        /// <summary>The program's data folder, created if missing, without a trailing separator.</summary>
+        public static string ProductDataPath
+        {
+            get
+            {
+                string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "SSCO");
+                Directory.CreateDirectory(path);
+                return path;
+            }
+        }
+    }
+}
