@@ -55,13 +55,13 @@ namespace Tests
             ColumnHeaderAdv header = new ColumnHeaderAdv { AllowOrder = true };
             ColumnHeaderAdv.OrderType seen = ColumnHeaderAdv.OrderType.Default;
             header.Click += (s, e) => seen = header.OrderTypeSet;
-            header.GetType().GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(header, new object[] { System.EventArgs.Empty });
+            Ui.Click(header);
             Assert.Equal("ASC", seen.ToString());
-            header.GetType().GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(header, new object[] { System.EventArgs.Empty });
+            Ui.Click(header);
             Assert.Equal("DESC", seen.ToString());
 
             ColumnHeaderAdv fixedHeader = new ColumnHeaderAdv();
-            fixedHeader.GetType().GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(fixedHeader, new object[] { System.EventArgs.Empty });
+            Ui.Click(fixedHeader);
             Assert.Equal(ColumnHeaderAdv.OrderType.Default, fixedHeader.OrderTypeSet);
         }
     }

@@ -48,6 +48,12 @@ namespace Tests
             return (T)root.Controls.Find(name, true)[0];
         }
 
+        /// <summary>Clicks a control that has no PerformClick (labels, headers).</summary>
+        public static void Click(Control control)
+        {
+            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+        }
+
         public static string TempDir()
         {
             string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));

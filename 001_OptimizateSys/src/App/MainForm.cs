@@ -22,6 +22,7 @@ namespace App
             StartPosition = FormStartPosition.CenterScreen;
             tabs.Dock = DockStyle.Fill;
             Controls.Add(tabs);
+            AddPanel("OptimizateSystemUI", () => new OptimizateSys.UI.OptimizateSystemUI());
             AddPanel("SysDllFixUI", () => new OptimizateSys.UI.SysDllFixUI());
             tabs.SelectedIndexChanged += (s, e) => ShowPanel(tabs.SelectedTab);
             Load += (s, e) => ShowPanel(tabs.SelectedTab);
