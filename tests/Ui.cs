@@ -11,6 +11,26 @@ namespace Tests
     /// <summary>Helpers: hosting a panel in a shown form, pumping messages, temporary folders.</summary>
     internal static class Ui
     {
+        /// <summary>Errors that escaped a window's event while the messages were pumped.</summary>
+        public static readonly System.Collections.Generic.List<Exception> Errors = new System.Collections.Generic.List<Exception>();
+
+        static Ui()
+        {
+            Application.ThreadException += (s, e) => Errors.Add(e.Exception);
+        }
+
+        private static void DoEvents()
+        {
+            try
+            {
+                Application.DoEvents();
+            }
+            catch (Exception exception)
+            {
+                Errors.Add(exception);
+            }
+        }
+
         public static Form Host(Control panel)
         {
             Form form = new Form();
@@ -27,7 +47,7 @@ namespace Tests
             DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
             while (DateTime.Now < end)
             {
-                Application.DoEvents();
+                DoEvents();
                 Thread.Sleep(10);
             }
         }
@@ -38,7 +58,7 @@ namespace Tests
             while (!condition())
             {
                 Assert.True(DateTime.Now < end, "timed out");
-                Application.DoEvents();
+                DoEvents();
                 Thread.Sleep(10);
             }
         }

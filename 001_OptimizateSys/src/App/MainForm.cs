@@ -22,8 +22,12 @@ namespace App
             StartPosition = FormStartPosition.CenterScreen;
             tabs.Dock = DockStyle.Fill;
             Controls.Add(tabs);
+            MenuStrip menu = new MenuStrip();
+            menu.Items.Add(GetText("ServiceManageForm"), null, (s, e) => new OptimizateSys.ServiceManageForm().Show(this));
+            Controls.Add(menu);
             AddPanel("OptimizateSystemUI", () => new OptimizateSys.UI.OptimizateSystemUI());
             AddPanel("SysDllFixUI", () => new OptimizateSys.UI.SysDllFixUI());
+            AddPanel("ServiceManageUI", () => new OptimizateSys.ServiceManageUI());
             tabs.SelectedIndexChanged += (s, e) => ShowPanel(tabs.SelectedTab);
             Load += (s, e) => ShowPanel(tabs.SelectedTab);
         }

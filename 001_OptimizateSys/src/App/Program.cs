@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using Common;
 
 namespace App
 {
@@ -10,7 +11,22 @@ namespace App
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new MainForm());
+            MainForm form = new MainForm();
+            // Windows shows an error that escapes a window's event and lets the program go on. Mono
+            // hands some of them to ThreadException and ends the message loop with others (a timer's
+            // tick): both are shown, and the loop goes on until the main window closes.
+            Application.ThreadException += (s, e) => ExceptionAdv.SetException(e.Exception, form);
+            while (!form.IsDisposed)
+            {
+                try
+                {
+                    Application.Run(form);
+                }
+                catch (Exception exception)
+                {
+                    ExceptionAdv.SetException(exception, form);
+                }
+            }
         }
     }
 }

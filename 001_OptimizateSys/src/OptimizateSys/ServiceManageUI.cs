@@ -102,6 +102,7 @@ namespace OptimizateSys
             dt.Columns.Add("Begin", typeof(string));
             dt.Columns.Add("Description", typeof(string));
             dt.Columns.Add("ServiceState", typeof(string));
+            dt.Columns.Add("Level", typeof(string));
 
             dv = dt.DefaultView;
 
@@ -233,7 +234,7 @@ namespace OptimizateSys
             item.Visible = true;
             DataRowView data = null;
             data = dv[index];
-            item.SetValue(data, (data.Row["Img"] as Image));
+            item.SetServiceInfo(data, (data.Row["Img"] as Image));
         }
         void AddData()
         {

@@ -1,0 +1,7 @@
+namespace OptimizateSys
+{
+    public partial class ListViewAdvService
+    {
+        public delegate void SelectedItemDelegate(ListViewAdvService item);
+    }
+}

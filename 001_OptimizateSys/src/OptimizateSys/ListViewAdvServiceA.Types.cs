@@ -1,0 +1,7 @@
+namespace OptimizateSys
+{
+    public partial class ListViewAdvServiceA
+    {
+        public delegate void SelectedItemDelegate(ListViewAdvServiceA item);
+    }
+}

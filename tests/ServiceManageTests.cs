@@ -1,0 +1,119 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using OptimizateSys;
+using Xunit;
+
+namespace Tests
+{
+    public class ServiceManageTests
+    {
+        private static void MakeService(string name, string imagePath, string displayName)
+        {
+            Registry.LocalMachine.DeleteSubKeyTree(@"SYSTEM\CurrentControlSet\Services\" + name, false);
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SYSTEM\CurrentControlSet\Services\" + name))
+            {
+                key.SetValue("ImagePath", imagePath);
+                key.SetValue("DisplayName", displayName);
+                key.SetValue("Start", 3, RegistryValueKind.DWord);
+            }
+        }
+
+        private static void MakeServices()
+        {
+            Environment.SetEnvironmentVariable("windir", "/win");
+            MakeService("Spooler", "\"/win/System32/spoolsv.exe\" -k print", "Print Spooler");
+            MakeService("MyAgent", "/opt/agent/agent.EXE", "My Agent");
+            MakeService("NoExe", "/opt/tool/run --fast", "No exe");
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        private static DataRow Row(DataTable table, string column, string serviceName)
+        {
+            return table.Rows.Cast<DataRow>().Single(r => string.Equals(r[column].ToString(), serviceName, StringComparison.OrdinalIgnoreCase));
+        }
+
+        [Fact]
+        public void PanelListsCountsAndLevelsTheServicesUntilTheHiddenColumnNamesStopIt()
+        {
+            MakeServices();
+            Ui.Errors.Clear();
+            ServiceManageUI panel = new ServiceManageUI();
+            using (Form form = Ui.Host(panel))
+            {
+                Label count = Ui.Find<Label>(panel, "btn_ljk");
+                Ui.WaitFor(() => Ui.Errors.Count > 0);
+                DataTable table = Field<DataTable>(panel, "dt");
+                Assert.True(count.Visible);
+                Assert.Equal("共有 " + table.Rows.Count + " 项服务", count.Text);
+
+                DataRow spooler = Row(table, "ServieceName", "Spooler");
+                Assert.Equal("/win/System32/spoolsv.exe", spooler["Ext"]);
+                Assert.Equal("spoolsv", spooler["Name"]);
+                Assert.Equal("Print Spooler", spooler["Stable"]);
+                Assert.Equal("Stopped", spooler["State"]);
+                Assert.Equal("中", spooler["Level"]);
+                Assert.Equal("/opt/agent/agent.EXE", Row(table, "ServieceName", "MyAgent")["Ext"]);
+                Assert.Equal("低", Row(table, "ServieceName", "MyAgent")["Level"]);
+                DataRow noExe = Row(table, "ServieceName", "NoExe");
+                Assert.Equal("/win\\System32\\svchost.exe", noExe["Ext"]);
+                Assert.Equal("高", noExe["Level"]);
+
+                DataView view = Field<DataView>(panel, "dv");
+                Assert.Equal("Name", view.Sort);
+                // Showing the first row stops where the row control reads its hidden column names.
+                Assert.IsType<ArgumentException>(Ui.Errors[0]);
+                Assert.Contains("SetServiceInfo", Ui.Errors[0].StackTrace);
+            }
+        }
+
+        [Fact]
+        public void PanelLeavesOutAServiceWithoutAKey()
+        {
+            MakeServices();
+            ServiceManageUI panel = new ServiceManageUI();
+            using (Form form = Ui.Host(panel))
+            {
+                MethodInfo readKey = typeof(ServiceManageUI).GetMethod("ReadKey", BindingFlags.NonPublic | BindingFlags.Instance);
+                object[] args = { "NotInstalled", null, null, null };
+                Assert.False((bool)readKey.Invoke(panel, args));
+                args[0] = "MYAGENT";
+                Assert.True((bool)readKey.Invoke(panel, args));
+                Assert.Equal("/opt/agent/agent.EXE", args[1]);
+                Assert.Equal("My Agent", args[3]);
+            }
+        }
+
+        [Fact]
+        public void DialogListsCountsAndTranslatesTheServices()
+        {
+            MakeServices();
+            Ui.Errors.Clear();
+            using (ServiceManageForm dialog = new ServiceManageForm())
+            {
+                dialog.Show();
+                Label count = Ui.Find<Label>(dialog, "laState");
+                Ui.WaitFor(() => Ui.Errors.Count > 0);
+                DataTable table = Field<DataTable>(dialog, "m_dtSource");
+                Assert.True(count.Visible);
+                Assert.Equal("已扫描 " + table.Rows.Count + " 项服务", count.Text);
+                DataRow spooler = Row(table, "ServiceName", "Spooler");
+                Assert.Equal("打印后台处理程序", spooler["IsSystem"]);
+                Assert.Equal("spoolsv", spooler["ProcessName"]);
+                Assert.Equal("Print Spooler", spooler["Description"]);
+                Assert.Equal("未汉化!", Row(table, "ServiceName", "MyAgent")["IsSystem"]);
+                Assert.Equal("/win\\System32\\\\drivers\\", Row(table, "ServiceName", "NoExe")["FilePath"]);
+                // Showing the first row stops where the row control reads its garbled column names.
+                Assert.IsType<ArgumentException>(Ui.Errors[0]);
+                Assert.Contains("ShowRow", Ui.Errors[0].StackTrace);
+            }
+        }
+    }
+}
