@@ -31,9 +31,30 @@ namespace Tests
             }
         }
 
+        /// <summary>The texts of the message boxes that were closed while a hosted panel ran.</summary>
+        public static readonly System.Collections.Generic.List<string> Messages = new System.Collections.Generic.List<string>();
+
         public static Form Host(Control panel)
         {
             Form form = new Form();
+            // Message boxes are read and closed, so that a test goes on where a user clicks OK.
+            System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 };
+            closer.Tick += (s, e) =>
+            {
+                foreach (Form open in new System.Collections.ArrayList(Application.OpenForms))
+                {
+                    if (open == form || !open.Modal)
+                        continue;
+                    foreach (System.Reflection.FieldInfo field in open.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance))
+                    {
+                        if (field.FieldType == typeof(string) && field.GetValue(open) != null)
+                            Messages.Add((string)field.GetValue(open));
+                    }
+                    open.Close();
+                }
+            };
+            closer.Start();
+            form.Disposed += (s, e) => closer.Dispose();
             form.ClientSize = new System.Drawing.Size(700, 500);
             panel.Dock = DockStyle.Fill;
             form.Controls.Add(panel);

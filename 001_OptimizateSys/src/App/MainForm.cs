@@ -28,6 +28,7 @@ namespace App
             AddPanel("OptimizateSystemUI", () => new OptimizateSys.UI.OptimizateSystemUI());
             AddPanel("SysDllFixUI", () => new OptimizateSys.UI.SysDllFixUI());
             AddPanel("ServiceManageUI", () => new OptimizateSys.ServiceManageUI());
+            AddPanel("TaskInfoManagerUI", () => new OptimizateSys.TaskInfoManagerUI());
             tabs.SelectedIndexChanged += (s, e) => ShowPanel(tabs.SelectedTab);
             Load += (s, e) => ShowPanel(tabs.SelectedTab);
         }

@@ -99,6 +99,7 @@ namespace OptimizateSys
             scrollBar.ValueChanged += new EventHandler(this.OnScrollValueChanged);
             scrollBar.MouseEnter += new EventHandler(this.OnScrollMouseEnter);
             scrollBar.MouseLeave += new EventHandler(this.OnScrollMouseLeave);
+            this.MouseWheel += new MouseEventHandler(this.OnMouseWheelScroll);
             base.OnLoad(e);
         }
         protected override void StartLoad()
