@@ -97,7 +97,8 @@ namespace Tests
 
         public static string TempDir()
         {
-            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            // Not under the temp folder, which the junk cleaner's tests clean.
+            string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "work", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             return dir;
         }

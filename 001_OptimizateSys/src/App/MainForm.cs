@@ -29,6 +29,7 @@ namespace App
             AddPanel("SysDllFixUI", () => new OptimizateSys.UI.SysDllFixUI());
             AddPanel("ServiceManageUI", () => new OptimizateSys.ServiceManageUI());
             AddPanel("TaskInfoManagerUI", () => new OptimizateSys.TaskInfoManagerUI());
+            AddPanel("JunkClean", () => new RubCleaner.UI.JunkClean());
             tabs.SelectedIndexChanged += (s, e) => ShowPanel(tabs.SelectedTab);
             Load += (s, e) => ShowPanel(tabs.SelectedTab);
         }

@@ -209,7 +209,8 @@ namespace Common
                     File.SetAttributes(path, FileAttributes.Normal);
                     File.Delete(path);
                 }
-                return !File.Exists(path);
+                // A folder of that name is no file that could be deleted.
+                return !File.Exists(path) && !Directory.Exists(path);
             }
             catch (Exception)
             {

@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using SSCO.Core.RubbishCleaner;
+using static SSCO.Core.RubbishCleaner;
  
 namespace CleanupListItems
 {

@@ -9,6 +9,7 @@ using System.Xml;
 using Common;
 using LanLib;
 using SSCO.Core;
+using a;
 
 namespace RubCleaner.UI
 {
