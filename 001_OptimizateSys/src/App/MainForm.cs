@@ -30,6 +30,7 @@ namespace App
             AddPanel("ServiceManageUI", () => new OptimizateSys.ServiceManageUI());
             AddPanel("TaskInfoManagerUI", () => new OptimizateSys.TaskInfoManagerUI());
             AddPanel("JunkClean", () => new RubCleaner.UI.JunkClean());
+            AddPanel("RegistryScanner", () => new RubCleaner.UI.RegistryScanner());
             tabs.SelectedIndexChanged += (s, e) => ShowPanel(tabs.SelectedTab);
             Load += (s, e) => ShowPanel(tabs.SelectedTab);
         }

@@ -19,5 +19,16 @@ namespace App.Paths
                 return path;
             }
         }
+
+        /// <summary>The folder of the registry cleaner's backups, created if missing, with a trailing separator.</summary>
+        public static string ScannerFolder
+        {
+            get
+            {
+                string path = Path.Combine(ProductDataPath, "RegBackup");
+                Directory.CreateDirectory(path);
+                return path + Path.DirectorySeparatorChar;
+            }
+        }
     }
 }

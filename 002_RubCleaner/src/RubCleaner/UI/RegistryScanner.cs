@@ -526,11 +526,11 @@ namespace RubCleaner.UI
 		private bool HaveBakeupFile()
 		{
 			bool r;
-			// Only files matching "*.bat" in ScannerFolder count as backups. As a side effect, the
-			// history link is enabled to match.
+			// Only the backup files in ScannerFolder count. As a side effect, the history link is
+			// enabled to match.
 			if (Directory.GetFiles(
 				AppPathSettings.ScannerFolder,
-				"*.bat").Length > 0)
+				Res.PathParas.RegBackupFileExt).Length > 0)
 			{
 				blpShowHistory.Enabled = true;
 				r = true;
@@ -866,12 +866,12 @@ namespace RubCleaner.UI
 		private void mScanner_InvalidKey(Scanner sc, string ActionField,
 			string KeyInfo, string ValueName, string Value, string StringDesc)
 		{
-			// Results arrive on the scan thread; BeginInvoke queues them for the UI thread without
-			// blocking the scanner.
+			// Results arrive on the scan thread; Invoke runs them on the UI thread and waits, so
+			// each lands under the section that is being scanned.
 			if (InvokeRequired)
 			{
 				InvokeOnUiThreadDelegate fd = new InvokeOnUiThreadDelegate(mScanner_InvalidKey);
-				this.BeginInvoke(fd, new object[] {
+				this.Invoke(fd, new object[] {
 																		  sc,
 																		  ActionField,
 																		  KeyInfo,
