@@ -47,7 +47,7 @@ namespace Tests
                     Assert.Equal(baseline.GetFileNumCur + 3, tempNode.FileNum);
                     Assert.Equal(baseline.GetFileSizeCur + 6000, tempNode.FileSize);
                     Assert.Equal(tempNode.FileNum + CMM.ConvertFileSizeToString(tempNode.FileSize), tempNode.Text);
-                    long found = tempNode.FileSize + logNode.FileSize;
+                    long found = nodes.Where(n => n.Checked).Sum(n => n.FileSize);
                     Assert.Equal(500, logNode.FileSize);
 
                     clean.PerformClick();
@@ -68,6 +68,9 @@ namespace Tests
             Environment.SetEnvironmentVariable("windir", windir);
             string roaming = CMM.GetUserApplicationDataPath;
             string local = CMM.GetUserLocalApplicationDataPath;
+            foreach (string folder in new[] { Path.Combine(roaming, "Microsoft", "Windows", "Recent"), Path.Combine(local, "Microsoft", "Windows", "Explorer") })
+                if (Directory.Exists(folder))
+                    Directory.Delete(folder, true);
             MakeFile(Path.Combine(windir, "a.log"), 10);
             MakeFile(Path.Combine(windir, "a.txt"), 10);
             MakeFile(Path.Combine(windir, "Logs", "deep", "b.log"), 20);

@@ -41,7 +41,17 @@ namespace Tests
             System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 };
             closer.Tick += (s, e) =>
             {
-                foreach (Form open in new System.Collections.ArrayList(Application.OpenForms))
+                System.Collections.ArrayList forms;
+                try
+                {
+                    forms = new System.Collections.ArrayList(Application.OpenForms);
+                }
+                catch (InvalidOperationException)
+                {
+                    // A message box of a worker thread opened meanwhile; the next tick sees it.
+                    return;
+                }
+                foreach (Form open in forms)
                 {
                     if (open == form || !open.Modal)
                         continue;

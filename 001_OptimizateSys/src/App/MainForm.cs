@@ -31,6 +31,7 @@ namespace App
             AddPanel("TaskInfoManagerUI", () => new OptimizateSys.TaskInfoManagerUI());
             AddPanel("JunkClean", () => new RubCleaner.UI.JunkClean());
             AddPanel("RegistryScanner", () => new RubCleaner.UI.RegistryScanner());
+            AddPanel("UserTraces", () => new RubCleaner.UI.UserTraces());
             tabs.SelectedIndexChanged += (s, e) => ShowPanel(tabs.SelectedTab);
             Load += (s, e) => ShowPanel(tabs.SelectedTab);
         }

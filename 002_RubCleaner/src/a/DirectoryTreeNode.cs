@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using Microsoft.Win32;
 using RegScanner;
 using SSCO.Core;
 
@@ -60,6 +61,50 @@ namespace a
 
         public void NodeKeyHandlerSpecialName(string text) { description = text; }
         public string NodeSpecialName() { return description; }
+
+        #endregion
+
+        #region 痕迹清理
+
+        public enum NodeKind
+        {
+            RegKey,
+            FileDirectory,
+            Special
+        }
+
+        private string caption;
+        private TraceCleaner.TraceType traceType;
+        private TraceCleaner.TraceTypeBase traceTypeBase;
+        private NodeKind nodeKind;
+        private RegistryKey registryKey;
+        private string filePath;
+        private string regValueName;
+
+        /// <summary>The node's own caption.</summary>
+        public void h78vyKuZG(string text) { caption = text; }
+        public string cw() { return caption; }
+
+        public void wA95pKh3p(TraceCleaner.TraceType type) { traceType = type; }
+        public TraceCleaner.TraceType cz() { return traceType; }
+
+        public void cy(TraceCleaner.TraceTypeBase type) { traceTypeBase = type; }
+        public TraceCleaner.TraceTypeBase CoGXcEwXS() { return traceTypeBase; }
+
+        public void Kaqr0NESZ(NodeKind kind) { nodeKind = kind; }
+        public NodeKind ubZ6VLHgr() { return nodeKind; }
+
+        /// <summary>The registry key of a value trace.</summary>
+        public void cwmhovRtN(RegistryKey key) { registryKey = key; }
+        public RegistryKey gXTgPoycD() { return registryKey; }
+
+        /// <summary>The path of a file trace.</summary>
+        public void fyDLCo44Z(string path) { filePath = path; }
+        public string smBn038Gu() { return filePath; }
+
+        /// <summary>The name of a value trace.</summary>
+        public void cx(string valueName) { regValueName = valueName; }
+        public string Lf5kU0grZ() { return regValueName; }
 
         #endregion
     }
