@@ -4,9 +4,13 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build tests/Tests.csproj -nologo -v q -c Debug
-runner=$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 work=$(mktemp -d)
 trap 'rm -rf "$work"' EXIT
+# The runner runs the panels' worker threads; as App.config does for the program, an error on one of
+# them ends that thread (and so fails its test) instead of the whole run.
+cp -r "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48" "$work/runner"
+sed -i 's|<runtime>|<runtime><legacyUnhandledExceptionPolicy enabled="1" />|' "$work/runner/xunit.console.exe.config"
+runner=$work/runner/xunit.console.exe
 mkdir -p "$work/home" "$work/registry" "$work/tmp"
 results=$PWD/tests/bin/TestResults.xml
 rc=0

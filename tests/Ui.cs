@@ -34,6 +34,9 @@ namespace Tests
         /// <summary>The texts of the message boxes that were closed while a hosted panel ran.</summary>
         public static readonly System.Collections.Generic.List<string> Messages = new System.Collections.Generic.List<string>();
 
+        /// <summary>A test's own answer to a dialog: true when it handled the form.</summary>
+        public static Func<Form, bool> DialogHandler;
+
         public static Form Host(Control panel)
         {
             Form form = new Form();
@@ -54,6 +57,8 @@ namespace Tests
                 foreach (Form open in forms)
                 {
                     if (open == form || !open.Modal)
+                        continue;
+                    if (DialogHandler != null && DialogHandler(open))
                         continue;
                     foreach (System.Reflection.FieldInfo field in open.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance))
                     {

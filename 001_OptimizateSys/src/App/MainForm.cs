@@ -32,6 +32,7 @@ namespace App
             AddPanel("JunkClean", () => new RubCleaner.UI.JunkClean());
             AddPanel("RegistryScanner", () => new RubCleaner.UI.RegistryScanner());
             AddPanel("UserTraces", () => new RubCleaner.UI.UserTraces());
+            AddPanel("FDFileDifferFounder", () => new RubCleaner.FDFileDifferFounder());
             tabs.SelectedIndexChanged += (s, e) => ShowPanel(tabs.SelectedTab);
             Load += (s, e) => ShowPanel(tabs.SelectedTab);
         }

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.IO;
 
 using System.Threading;
+using a;
 
 namespace RubCleaner
 {
@@ -193,10 +194,10 @@ namespace RubCleaner
                 node.Text = child.GetDisplayName();
                 node.ImageIndex = child.GetIconIndex();
                 node.SelectedImageIndex = child.GetIconIndex();
-                child.SetDepth(0);
+                child.SetLevel(0);
                 node.Tag = child;
 
-                if (child.IsFolder() && child.HasSubFolders())
+                if (child.IsContainer() && child.HasChildren())
                     node.Nodes.Add(Patching.ProcessMemoryPatcher.DecryptStringAt(5446));
 
                 HKLogicalRoot.Nodes.Add(node);

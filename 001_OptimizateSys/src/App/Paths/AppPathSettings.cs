@@ -20,6 +20,13 @@ namespace App.Paths
             }
         }
 
+        /// <summary>The duplicate finder's own file-type list (patterns separated by ';'), kept in the user options.</summary>
+        public static string OptionValue
+        {
+            get { return CMM.ReadOptionUser("FileDiffer", "UserFileTypes") ?? "*.*"; }
+            set { CMM.WriteOptionUser("FileDiffer", "UserFileTypes", value); }
+        }
+
         /// <summary>The folder of the registry cleaner's backups, created if missing, with a trailing separator.</summary>
         public static string ScannerFolder
         {
