@@ -13,12 +13,13 @@ sed -i 's|<runtime>|<runtime><legacyUnhandledExceptionPolicy enabled="1" />|' "$
 runner=$work/runner/xunit.console.exe
 mkdir -p "$work/home" "$work/registry" "$work/tmp"
 results=$PWD/tests/bin/TestResults.xml
+rm -f "$results"
 rc=0
 env HOME="$work/home" MONO_REGISTRY_PATH="$work/registry" TMPDIR="$work/tmp" MONO_IOMAP=all \
     PATH="$PWD/stubs/bin:$PATH" \
     xvfb-run -a -s "-screen 0 1024x768x24" \
     mono "$runner" tests/bin/Debug/net48/Tests.dll -noshadow -parallel none -noappdomain -xml "$results" || rc=$?
-line=$(grep -o '<assembly [^>]*>' "$results" | head -1)
+line=$(grep -o '<assembly [^>]*>' "$results" 2>/dev/null | head -1)
 passed=$(sed -n 's/.* passed="\([0-9]*\)".*/\1/p' <<<"$line")
 failed=$(sed -n 's/.* failed="\([0-9]*\)".*/\1/p' <<<"$line")
 echo "${passed:-0} passed, ${failed:-0} failed"

@@ -54,7 +54,7 @@ namespace Tests
         }
 
         /// <summary>A shortcut as Windows writes it: header, link info with a local path, unicode arguments.</summary>
-        private static byte[] Shortcut(string target, string arguments)
+        internal static byte[] Shortcut(string target, string arguments)
         {
             MemoryStream stream = new MemoryStream();
             BinaryWriter w = new BinaryWriter(stream);

@@ -29,6 +29,7 @@ namespace App
             AddPanel("SysDllFixUI", () => new OptimizateSys.UI.SysDllFixUI());
             AddPanel("ServiceManageUI", () => new OptimizateSys.ServiceManageUI());
             AddPanel("TaskInfoManagerUI", () => new OptimizateSys.TaskInfoManagerUI());
+            AddPanel("StartupManageUI", () => new OptimizateSys.StartupManageUI());
             AddPanel("JunkClean", () => new RubCleaner.UI.JunkClean());
             AddPanel("RegistryScanner", () => new RubCleaner.UI.RegistryScanner());
             AddPanel("UserTraces", () => new RubCleaner.UI.UserTraces());

@@ -39,9 +39,20 @@ namespace SSCO.ControlAdv
     }
 
     /// <summary>
-    /// A small button, used inside list rows.
+    /// A small button, used inside list rows. It draws its text itself, so a text taller than the
+    /// button's inner area still shows.
     /// </summary>
     public class ButtonImgAdvSmall : ButtonImgAdv
     {
+        protected override void OnPaint(PaintEventArgs pevent)
+        {
+            Rectangle bounds = ClientRectangle;
+            using (Brush back = new SolidBrush(Enabled ? Color.FromArgb(240, 243, 246) : SystemColors.Control))
+                pevent.Graphics.FillRectangle(back, bounds);
+            using (Pen border = new Pen(FlatAppearance.BorderColor))
+                pevent.Graphics.DrawRectangle(border, 0, 0, bounds.Width - 1, bounds.Height - 1);
+            TextRenderer.DrawText(pevent.Graphics, Text, Font, bounds, Enabled ? ForeColor : SystemColors.GrayText,
+                TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.NoClipping);
+        }
     }
 }
