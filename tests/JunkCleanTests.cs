@@ -57,6 +57,7 @@ namespace Tests
                     Assert.Equal(1000 + found, reported);
                     Assert.Equal((1000 + found).ToString(), CMM.ReadOptionUser("", ""));
                     Assert.Equal(0, tempNode.FileNum);
+                    Ui.WaitIdle(panel, "loadingCircle");
                 }
             }
         }

@@ -102,6 +102,7 @@ namespace Tests
                 Assert.True(Exists(BrokenAppPath));
                 Assert.True(total >= 2);
                 Assert.Single(Directory.GetFiles(AppPathSettings.ScannerFolder, "*.reg"));
+                Ui.WaitIdle(panel, "loadingCircle1");
                 Assert.True(Ui.Find<Label>(panel, "blpShowHistory").Enabled);
             }
 

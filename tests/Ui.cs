@@ -99,6 +99,14 @@ namespace Tests
             }
         }
 
+        /// <summary>Waits until the panel's worker is done: it stops the spinner last.</summary>
+        public static void WaitIdle(Control panel, string spinner)
+        {
+            SSCO.ControlAdv.LoadingCircle circle = Find<SSCO.ControlAdv.LoadingCircle>(panel, spinner);
+            WaitFor(() => !circle.Active);
+            Pump(100);
+        }
+
         public static T Find<T>(Control root, string name) where T : Control
         {
             return (T)root.Controls.Find(name, true)[0];

@@ -81,6 +81,7 @@ namespace Tests
                 Assert.False(File.Exists(Path.Combine(Recent, "report.doc.lnk")));
                 Assert.True(File.Exists(Path.Combine(Recent, "sub", "deeper.lnk")));
                 Assert.Empty(Directory.GetFileSystemEntries(Path.Combine(Trash, "files")));
+                Ui.WaitIdle(panel, "loadingCircle1");
             }
         }
 
@@ -89,6 +90,8 @@ namespace Tests
         {
             MakeTraces();
             UserTraces panel = new UserTraces();
+            long total = -1;
+            panel.ClearUserTraces += n => total = n;
             Ui.Messages.Clear();
             using (Form form = Ui.Host(panel))
             {
@@ -98,9 +101,10 @@ namespace Tests
                 // Gone through the scan's own key: Mono's registry caches a key's values per key object.
                 Trace(Ui.Find<TreeView>(panel, "treeViewAdvTraces"), TraceCleaner.TraceType.RunHistory).gXTgPoycD().DeleteValue("a");
                 Ui.Find<Button>(panel, "btnClean").PerformClick();
-                Ui.WaitFor(() => info.Text.StartsWith("清理完成"));
+                Ui.WaitFor(() => total >= 0);
                 Assert.Equal("清理完成，共清理 3 条痕迹", info.Text);
                 Assert.Contains(Ui.Messages, m => m.Contains("does not exist"));
+                Ui.WaitIdle(panel, "loadingCircle1");
             }
         }
 
