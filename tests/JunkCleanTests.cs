@@ -43,7 +43,8 @@ namespace Tests
                     DirectoryTreeNode logNode = nodes.Single(n => n.RubbishType == RubbishCleaner.RubType.SystemLog);
                     Assert.False(nodes.Single(n => n.RubbishType == RubbishCleaner.RubType.RecentFiles).Checked);
                     Button clean = Ui.Find<Button>(panel, "btnScan");
-                    Ui.WaitFor(() => clean.Enabled && logNode.FileNum == 1);
+                    Ui.Join(panel, "scanThread");
+                    Assert.True(clean.Enabled);
                     Assert.Equal(baseline.GetFileNumCur + 3, tempNode.FileNum);
                     Assert.Equal(baseline.GetFileSizeCur + 6000, tempNode.FileSize);
                     Assert.Equal(tempNode.FileNum + CMM.ConvertFileSizeToString(tempNode.FileSize), tempNode.Text);
@@ -51,13 +52,12 @@ namespace Tests
                     Assert.Equal(500, logNode.FileSize);
 
                     clean.PerformClick();
-                    Ui.WaitFor(() => reported >= 0);
+                    Ui.Join(panel, "cleanThread");
                     Assert.All(junk, f => Assert.False(File.Exists(f)));
                     Assert.True(File.Exists(kept));
                     Assert.Equal(1000 + found, reported);
                     Assert.Equal((1000 + found).ToString(), CMM.ReadOptionUser("", ""));
                     Assert.Equal(0, tempNode.FileNum);
-                    Ui.WaitIdle(panel, "loadingCircle");
                 }
             }
         }

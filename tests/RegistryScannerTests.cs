@@ -102,7 +102,7 @@ namespace Tests
                 Assert.True(Exists(BrokenAppPath));
                 Assert.True(total >= 2);
                 Assert.Single(Directory.GetFiles(AppPathSettings.ScannerFolder, "*.reg"));
-                Ui.WaitIdle(panel, "loadingCircle1");
+                Ui.WaitFor(() => !Ui.Find<SSCO.ControlAdv.LoadingCircle>(panel, "loadingCircle1").Active);
                 Assert.True(Ui.Find<Label>(panel, "blpShowHistory").Enabled);
             }
 

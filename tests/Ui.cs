@@ -42,32 +42,7 @@ namespace Tests
             Form form = new Form();
             // Message boxes are read and closed, so that a test goes on where a user clicks OK.
             System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 };
-            closer.Tick += (s, e) =>
-            {
-                System.Collections.ArrayList forms;
-                try
-                {
-                    forms = new System.Collections.ArrayList(Application.OpenForms);
-                }
-                catch (InvalidOperationException)
-                {
-                    // A message box of a worker thread opened meanwhile; the next tick sees it.
-                    return;
-                }
-                foreach (Form open in forms)
-                {
-                    if (open == form || !open.Modal)
-                        continue;
-                    if (DialogHandler != null && DialogHandler(open))
-                        continue;
-                    foreach (System.Reflection.FieldInfo field in open.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance))
-                    {
-                        if (field.FieldType == typeof(string) && field.GetValue(open) != null)
-                            Messages.Add((string)field.GetValue(open));
-                    }
-                    open.Close();
-                }
-            };
+            closer.Tick += (s, e) => CloseDialogs(form);
             closer.Start();
             form.Disposed += (s, e) => closer.Dispose();
             form.ClientSize = new System.Drawing.Size(700, 500);
@@ -78,13 +53,57 @@ namespace Tests
             return form;
         }
 
+        private static void CloseDialogs(Form host)
+        {
+            System.Collections.ArrayList forms;
+            try
+            {
+                forms = new System.Collections.ArrayList(Application.OpenForms);
+            }
+            catch (InvalidOperationException)
+            {
+                // A message box of a worker thread opened meanwhile; the next call sees it.
+                return;
+            }
+            foreach (Form open in forms)
+            {
+                if (open == host || !open.Modal)
+                    continue;
+                if (DialogHandler != null && DialogHandler(open))
+                    continue;
+                foreach (System.Reflection.FieldInfo field in open.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance))
+                {
+                    if (field.FieldType == typeof(string) && field.GetValue(open) != null)
+                        Messages.Add((string)field.GetValue(open));
+                }
+                open.Close();
+            }
+        }
+
+        /// <summary>
+        /// Waits for a panel's worker thread without pumping the panel's messages, then pumps them.
+        /// The workers set their controls directly, and Mono's X11 driver can fail when the panel's
+        /// thread paints at the same time; a real user's clicks don't come that fast.
+        /// </summary>
+        public static void Join(Control panel, string threadField)
+        {
+            Thread worker = (Thread)panel.GetType().GetField(threadField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(panel);
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (!worker.Join(50))
+            {
+                Assert.True(DateTime.Now < end, "timed out");
+                CloseDialogs(panel.FindForm());
+            }
+            Pump(300);
+        }
+
         public static void Pump(int milliseconds)
         {
             DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
             while (DateTime.Now < end)
             {
                 DoEvents();
-                Thread.Sleep(10);
+                Thread.Sleep(25);
             }
         }
 
@@ -95,16 +114,8 @@ namespace Tests
             {
                 Assert.True(DateTime.Now < end, "timed out");
                 DoEvents();
-                Thread.Sleep(10);
+                Thread.Sleep(25);
             }
-        }
-
-        /// <summary>Waits until the panel's worker is done: it stops the spinner last.</summary>
-        public static void WaitIdle(Control panel, string spinner)
-        {
-            SSCO.ControlAdv.LoadingCircle circle = Find<SSCO.ControlAdv.LoadingCircle>(panel, spinner);
-            WaitFor(() => !circle.Active);
-            Pump(100);
         }
 
         public static T Find<T>(Control root, string name) where T : Control

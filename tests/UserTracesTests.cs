@@ -60,8 +60,7 @@ namespace Tests
             {
                 Label info = Ui.Find<Label>(panel, "lblInfo");
                 TreeView tree = Ui.Find<TreeView>(panel, "treeViewAdvTraces");
-                Ui.WaitFor(() => info.Text.StartsWith("扫描完成"));
-                Ui.Pump(200);
+                Ui.Join(panel, "scanThread");
                 DirectoryTreeNode run = Trace(tree, TraceCleaner.TraceType.RunHistory);
                 Assert.Equal(new[] { "a", "b" }, run.Nodes.Cast<DirectoryTreeNode>().Select(n => n.Lf5kU0grZ()).OrderBy(n => n));
                 Assert.Equal("\"运行\"历史记录[文件数:2]", run.Text);
@@ -72,7 +71,7 @@ namespace Tests
                 Assert.False(Trace(tree, TraceCleaner.TraceType.IEQuick).Checked);
 
                 Ui.Find<Button>(panel, "btnClean").PerformClick();
-                Ui.WaitFor(() => total >= 0);
+                Ui.Join(panel, "cleanThread");
                 Assert.Equal("清理完成，共清理 4 条痕迹", info.Text);
                 Assert.Equal(14, total);
                 Assert.Equal("14", CMM.ReadOptionUser("option", "cleantraceclear"));
@@ -81,7 +80,6 @@ namespace Tests
                 Assert.False(File.Exists(Path.Combine(Recent, "report.doc.lnk")));
                 Assert.True(File.Exists(Path.Combine(Recent, "sub", "deeper.lnk")));
                 Assert.Empty(Directory.GetFileSystemEntries(Path.Combine(Trash, "files")));
-                Ui.WaitIdle(panel, "loadingCircle1");
             }
         }
 
@@ -96,15 +94,13 @@ namespace Tests
             using (Form form = Ui.Host(panel))
             {
                 Label info = Ui.Find<Label>(panel, "lblInfo");
-                Ui.WaitFor(() => info.Text.StartsWith("扫描完成"));
-                Ui.Pump(200);
+                Ui.Join(panel, "scanThread");
                 // Gone through the scan's own key: Mono's registry caches a key's values per key object.
                 Trace(Ui.Find<TreeView>(panel, "treeViewAdvTraces"), TraceCleaner.TraceType.RunHistory).gXTgPoycD().DeleteValue("a");
                 Ui.Find<Button>(panel, "btnClean").PerformClick();
-                Ui.WaitFor(() => total >= 0);
+                Ui.Join(panel, "cleanThread");
                 Assert.Equal("清理完成，共清理 3 条痕迹", info.Text);
                 Assert.Contains(Ui.Messages, m => m.Contains("does not exist"));
-                Ui.WaitIdle(panel, "loadingCircle1");
             }
         }
 
