@@ -54,7 +54,7 @@ namespace App
         }
 
         /// <summary>Creates the tab's panel the first time the tab is shown.</summary>
-        public void ShowPanel(TabPage page)
+        private void ShowPanel(TabPage page)
         {
             Func<Control> factory;
             if (page == null || !factories.TryGetValue(page, out factory))
