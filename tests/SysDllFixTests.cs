@@ -9,7 +9,7 @@ namespace Tests
     public class SysDllFixTests
     {
         [Fact]
-        public void ListsTheSystemDllsAndRegistersEachAgain()
+        public void ListsTheSystemDllsAndRegistersEachAgainOrFinishesWithNone()
         {
             string windir = Ui.TempDir();
             Directory.CreateDirectory(Path.Combine(windir, "System32"));
@@ -44,6 +44,22 @@ namespace Tests
                     Assert.StartsWith("/s ", calls[0]);
                     Assert.Contains("one.dll", string.Join(" ", calls));
                     Assert.Contains("two.dll", string.Join(" ", calls));
+                }
+
+                // With no DLL in System32 there is nothing to register: the run still finishes.
+                Directory.Delete(Path.Combine(windir, "System32"), true);
+                Directory.CreateDirectory(Path.Combine(windir, "System32"));
+                File.Delete(log);
+                SysDllFixUI empty = new SysDllFixUI();
+                using (Form form = Ui.Host(empty))
+                {
+                    Assert.Empty(Ui.Find<TreeView>(empty, "treeViewDlls").Nodes);
+                    Button fix = Ui.Find<Button>(empty, "buttonFix");
+                    fix.PerformClick();
+                    Ui.Join(empty, "fixThread");
+                    Assert.True(fix.Enabled);
+                    Assert.Equal("系统DLL修复完成", Ui.Find<Label>(empty, "labelStatus").Text);
+                    Assert.False(File.Exists(log));
                 }
             }
             finally

@@ -136,7 +136,7 @@ namespace OptimizateSys.UI
         {
             string[] resultValues = new string[0];
 
-            string checkNames = null;
+            string checkNames = string.Empty;
 
             foreach (System.Windows.Forms.TreeNode itemChk in this.treeViewDlls.Nodes)
             {
