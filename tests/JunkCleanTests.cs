@@ -58,6 +58,22 @@ namespace Tests
                     Assert.Equal(1000 + found, reported);
                     Assert.Equal((1000 + found).ToString(), CMM.ReadOptionUser("", ""));
                     Assert.Equal(0, tempNode.FileNum);
+
+                    // A scan of the recycle bin alone ends at once, and still in the finished state.
+                    string trash = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), ".local", "share", "Trash");
+                    MakeFile(Path.Combine(trash, "files", "old.txt"), 100);
+                    MakeFile(Path.Combine(trash, "files", "older.txt"), 100);
+                    nodes.ForEach(n => n.Checked = n.RubbishType == RubbishCleaner.RubType.RecycleBin);
+                    for (int i = 0; i < 5; i++)
+                    {
+                        Ui.Find<Button>(panel, "btnClean").PerformClick();
+                        Ui.Join(panel, "scanThread");
+                        Assert.Equal("ScanFinished", panel.GetType().GetField("state", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(panel).ToString());
+                        Assert.True(clean.Enabled);
+                    }
+                    clean.PerformClick();
+                    Ui.Join(panel, "cleanThread");
+                    Assert.Empty(Directory.GetFileSystemEntries(Path.Combine(trash, "files")));
                 }
             }
         }

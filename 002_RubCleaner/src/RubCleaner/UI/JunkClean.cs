@@ -344,6 +344,7 @@ namespace RubCleaner.UI
             // starts a new scan, while scanning it pauses, and when paused it resumes.
             if (state == CleanState.Idle || state == CleanState.ScanFinished || state == CleanState.CleanFinished || state == CleanState.CleanStopped)
             {
+                state = CleanState.Scanning;
                 scanThread = new Thread(new ThreadStart(ScanRubbish));
                 scanThread.IsBackground = true;
                 scanThread.Start();
@@ -351,7 +352,6 @@ namespace RubCleaner.UI
                 {
                     loadingCircle.Active = true;
                 }
-                state = CleanState.Scanning;
             }
             else if (state == CleanState.Scanning)
             {
@@ -557,7 +557,8 @@ namespace RubCleaner.UI
             cleaner.StopTimer();
             UpdateCurrentNode();
             state = CleanState.ScanFinished;
-            UpdateControlState();
+            // On the panel's thread, after the click that started the scan has set its controls.
+            BeginInvoke(new MethodInvoker(UpdateControlState));
             string title = null;
             Languager.GetLanText(ref title, this, "");
             if (cleaner.GetFileNumTotal > 0L)
