@@ -161,6 +161,16 @@ namespace Tests
                 Assert.DoesNotContain(found, f => f.Contains(c.Good.ToLowerInvariant()));
             }
 
+            // A server registered by bare name counts as present when System32 holds it.
+            Directory.CreateDirectory(Path.Combine(windir, "System32"));
+            File.WriteAllText(Path.Combine(windir, "System32", "sound32.dll"), "");
+            const string bare = @"HKEY_CLASSES_ROOT\CLSID\{B0000000-0000-0000-0000-00000000000";
+            Set(bare + @"5}\InprocServer32", "", "sound32.dll");
+            Set(bare + @"6}\InprocServer32", "", "lost32.dll");
+            List<string> activeX = Scan(Scanner.ScannerSectionType.ActiveX);
+            Assert.Contains(("Key " + bare + "6}").ToLowerInvariant(), activeX);
+            Assert.DoesNotContain(activeX, f => f.Contains("00000000005}"));
+
             Set(lm + @"Uninstall\KeptApp", "UninstallString", "/gone/uninst.exe");
             Set(lm + @"Uninstall\KeptApp", "InstallLocation", folder);
             Assert.DoesNotContain(Scan(Scanner.ScannerSectionType.Uninstall), f => f.Contains("keptapp"));

@@ -199,7 +199,8 @@ namespace RegScanner
             if (value == null || value.ToString().Trim().Length == 0)
                 return;
             string file = ResolvePath(CommandFile(value.ToString()));
-            if (File.Exists(file))
+            // A bare file name is found where Windows loads it from: System32, then the Windows folder.
+            if (File.Exists(file) || (file.IndexOfAny(new[] { '\\', '/' }) < 0 && (File.Exists(CMM.GetSystem32Path + file) || File.Exists(CMM.GetWinDirectory + "\\" + file))))
                 return;
             if (valueToDelete != null)
                 Found(DeleteValue, key, valueToDelete, value.ToString(), desc);
