@@ -75,12 +75,20 @@ namespace Tests
         }
 
         [Fact]
-        public void PanelLeavesOutAServiceWithoutAKey()
+        public void PanelLeavesOutAServiceWithoutAKeyAndADriver()
         {
             MakeServices();
+            MakeService("Beep", @"\SystemRoot\System32\drivers\beep.sys", "Beep");
+            using (RegistryKey driver = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Services\Beep", true))
+                driver.SetValue("Type", 1, RegistryValueKind.DWord);
+            Ui.Errors.Clear();
             ServiceManageUI panel = new ServiceManageUI();
             using (Form form = Ui.Host(panel))
             {
+                Ui.WaitFor(() => Ui.Errors.Count > 0);
+                DataTable table = Field<DataTable>(panel, "dt");
+                Assert.DoesNotContain(table.Rows.Cast<DataRow>(), r => string.Equals(r["ServieceName"].ToString(), "Beep", StringComparison.OrdinalIgnoreCase));
+                Assert.Equal("共有 " + table.Rows.Count + " 项服务", Ui.Find<Label>(panel, "btn_ljk").Text);
                 MethodInfo readKey = typeof(ServiceManageUI).GetMethod("ReadKey", BindingFlags.NonPublic | BindingFlags.Instance);
                 object[] args = { "NotInstalled", null, null, null };
                 Assert.False((bool)readKey.Invoke(panel, args));

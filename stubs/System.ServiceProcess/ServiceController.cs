@@ -1,9 +1,11 @@
 // Stand-in for the Windows Service Control Manager (System.ServiceProcess.ServiceController), which
 // Mono does not implement on Linux. The services are the keys under
-// HKLM\SYSTEM\CurrentControlSet\Services that have an ImagePath. Each service's state is kept for the
-// life of the process: it starts as Running when its Start value is 0, 1 or 2 (boot, system,
-// automatic) and Stopped otherwise. Start and Stop throw InvalidOperationException, as Windows does,
-// when the service is missing, disabled (Start 4) or already in the wanted state.
+// HKLM\SYSTEM\CurrentControlSet\Services that have an ImagePath and are Win32 services (a Type with
+// the bit 0x10 or 0x20, or no Type; drivers are left out, as Windows' GetServices does). Each
+// service's state is kept for the life of the process: it starts as Running when its Start value is
+// 0, 1 or 2 (boot, system, automatic) and Stopped otherwise. Start and Stop throw
+// InvalidOperationException, as Windows does, when the service is missing, disabled (Start 4) or
+// already in the wanted state.
 using System;
 using System.Collections.Generic;
 using Microsoft.Win32;
@@ -81,7 +83,8 @@ namespace System.ServiceProcess
                 {
                     using (RegistryKey key = services.OpenSubKey(name))
                     {
-                        if (key != null && key.GetValue("ImagePath") != null)
+                        // Win32 services only (Type bits 0x10, 0x20): drivers (1, 2) are not services.
+                        if (key != null && key.GetValue("ImagePath") != null && (Convert.ToInt32(key.GetValue("Type", 0x10)) & 0x30) != 0)
                             result.Add(new ServiceController(name));
                     }
                 }
