@@ -71,6 +71,14 @@ namespace Tests
                 // Showing the first row stops where the row control reads its hidden column names.
                 Assert.IsType<ArgumentException>(Ui.Errors[0]);
                 Assert.Contains("SetServiceInfo", Ui.Errors[0].StackTrace);
+
+                // A refresh builds the table again and wires the rows no second time. (Its timer
+                // does not tick again here: Mono keeps a timer whose tick threw, as the first load's
+                // did at the hidden column names, from firing.)
+                Ui.Find<Button>(panel, "btnRefrsh").PerformClick();
+                Assert.NotSame(table, Field<DataTable>(panel, "dt"));
+                Delegate selected = Field<Delegate>(Ui.Find<ListViewAdvServiceA>(panel, "list1"), "SelectedItemEvent");
+                Assert.Single(selected.GetInvocationList());
             }
         }
 
@@ -96,6 +104,32 @@ namespace Tests
                 Assert.True((bool)readKey.Invoke(panel, args));
                 Assert.Equal("/opt/agent/agent.EXE", args[1]);
                 Assert.Equal("My Agent", args[3]);
+            }
+        }
+
+        [Fact]
+        public void DialogRowWritesTheChosenStartTypeAndTicksIt()
+        {
+            MakeServices();
+            ListViewAdvService row = new ListViewAdvService();
+            using (Form form = Ui.Host(row))
+            {
+                // The row as the control reads it, under the column names it is given.
+                DataTable table = new DataTable();
+                table.Columns.Add("职職6Q");
+                table.Columns.Add("g職职6Q");
+                table.Rows.Add("Spooler", "Manual");
+                typeof(ListViewAdvService).GetField("rowView", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(row, table.DefaultView[0]);
+                ContextMenuStrip menu = Field<ContextMenuStrip>(row, "contextMenuStartType");
+                foreach (var choice in new[] { new { Item = "menuItemAuto", Start = 2 }, new { Item = "menuItemManual", Start = 3 }, new { Item = "menuItemDisabled", Start = 4 } })
+                {
+                    ToolStripMenuItem item = Field<ToolStripMenuItem>(row, choice.Item);
+                    typeof(ListViewAdvService).GetMethod("contextMenuStartType_ItemClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(row, new object[] { menu, new ToolStripItemClickedEventArgs(item) });
+                    using (RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Services\Spooler"))
+                        Assert.Equal(choice.Start, key.GetValue("Start"));
+                    typeof(ListViewAdvService).GetMethod("contextMenuStartType_Opening", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(row, new object[] { menu, new System.ComponentModel.CancelEventArgs() });
+                    Assert.Equal(new[] { item }, menu.Items.Cast<ToolStripMenuItem>().Where(i => i.Checked));
+                }
             }
         }
 

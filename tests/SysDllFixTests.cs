@@ -56,7 +56,7 @@ namespace Tests
                     Assert.Empty(Ui.Find<TreeView>(empty, "treeViewDlls").Nodes);
                     Button fix = Ui.Find<Button>(empty, "buttonFix");
                     fix.PerformClick();
-                    Ui.Join(empty, "fixThread");
+                    Ui.Join(empty, "fixThread", true);
                     Assert.True(fix.Enabled);
                     Assert.Equal("系统DLL修复完成", Ui.Find<Label>(empty, "labelStatus").Text);
                     Assert.False(File.Exists(log));

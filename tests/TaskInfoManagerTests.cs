@@ -29,6 +29,13 @@ namespace Tests
                 Assert.Equal(typeof(System.Drawing.Image), table.Columns[0].DataType);
                 Assert.Equal(0, table.Rows.Count);
                 Assert.False(((Label)typeof(TaskInfoManagerUI).GetField("summaryLabel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel)).Visible);
+
+                // When the last row is deleted, the slot that showed it is hidden.
+                table.Rows.Add(null, "", "", "Backup", "type");
+                Control slot = (Control)typeof(TaskInfoManagerUI).GetField("taskItem1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
+                slot.Visible = true;
+                table.Rows[0].Delete();
+                Assert.False(slot.Visible);
             }
         }
 

@@ -82,10 +82,11 @@ namespace Tests
 
         /// <summary>
         /// Waits for a panel's worker thread without pumping the panel's messages, then pumps them.
-        /// The workers set their controls directly, and Mono's X11 driver can fail when the panel's
-        /// thread paints at the same time; a real user's clicks don't come that fast.
+        /// A worker that sets its controls directly can make Mono's X11 driver fail when the panel's
+        /// thread paints at the same time; a real user's clicks don't come that fast. A worker that
+        /// hands its controls to the panel's thread (pump) is waited for while the messages run.
         /// </summary>
-        public static void Join(Control panel, string threadField)
+        public static void Join(Control panel, string threadField, bool pump = false)
         {
             Thread worker = (Thread)panel.GetType().GetField(threadField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(panel);
             DateTime end = DateTime.Now.AddSeconds(30);
@@ -93,6 +94,8 @@ namespace Tests
             {
                 Assert.True(DateTime.Now < end, "timed out");
                 CloseDialogs(panel.FindForm());
+                if (pump)
+                    DoEvents();
             }
             Pump(300);
         }

@@ -139,7 +139,10 @@ namespace Common
             table.Columns.Add(columnName, typeof(string));
         }
 
-        /// <summary>The file's icon; a default icon when the file doesn't exist; null for no path.</summary>
+        /// <summary>
+        /// The file's icon; a default icon when the file doesn't exist; null for no path. The icon is
+        /// the caller's own, to dispose.
+        /// </summary>
         public static Icon GetFileIcon(string path, bool smallIcon)
         {
             if (string.IsNullOrEmpty(path))
@@ -154,7 +157,7 @@ namespace Common
             {
             }
             if (icon == null)
-                icon = SystemIcons.Application;
+                icon = (Icon)SystemIcons.Application.Clone();
             return smallIcon ? new Icon(icon, 16, 16) : icon;
         }
 

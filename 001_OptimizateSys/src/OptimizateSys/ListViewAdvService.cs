@@ -132,14 +132,14 @@ namespace OptimizateSys
 			// 
 			this.menuItemAuto.Name = "g取鄯qX嘉";
 			this.menuItemAuto.Size = new System.Drawing.Size(124, 22);
-			this.menuItemAuto.Tag = "3";
+			this.menuItemAuto.Tag = "2";
 			this.menuItemAuto.Text = "X嘉";
 			// 
 			// menuItemManual
 			// 
 			this.menuItemManual.Name = "g菜鄯qAn";
 			this.menuItemManual.Size = new System.Drawing.Size(124, 22);
-			this.menuItemManual.Tag = "2";
+			this.menuItemManual.Tag = "3";
 			this.menuItemManual.Text = "An";
 			// 
 			// menuItemDisabled
@@ -449,7 +449,7 @@ namespace OptimizateSys
 				
 				if(ModifyRegedit(2))
 				{
-					rowView["g職职6Q"] = 2;
+					rowView["g職职6Q"] = "Auto";
 					rowView.EndEdit();
 				}
 			}
@@ -457,7 +457,7 @@ namespace OptimizateSys
 			{
 				if(ModifyRegedit(3))
 				{
-					rowView["g職职6Q"] = 3;
+					rowView["g職职6Q"] = "Manual";
 					rowView.EndEdit();
 				}
 			}
@@ -465,7 +465,7 @@ namespace OptimizateSys
 			{
 				if(ModifyRegedit(4))
 				{
-					rowView["g職职6Q"] = 4;
+					rowView["g職职6Q"] = "Disabled";
 					rowView.EndEdit();
 				}
 			}
@@ -537,6 +537,8 @@ namespace OptimizateSys
 				}
 				
 			}
+			foreach (System.ServiceProcess.ServiceController service in services)
+				service.Dispose();
 
 		}
 
@@ -572,6 +574,8 @@ namespace OptimizateSys
 				}
 				
 			}
+			foreach (System.ServiceProcess.ServiceController service in services)
+				service.Dispose();
 		}
 
 		private string GetLanguageText(string key)

@@ -382,7 +382,7 @@ namespace OptimizateSys
                         this.LabelStatus.Text = this.GetLanText("OptimizateSys_ListViewAdvServiceA_ButtonImgAdvStop_Text");
                         this.ButtonImgAdvServiceStatus.Tag = "Running";
                         this.ButtonImgAdvServiceStatus.Text = this.GetLanText("OptimizateSys_ListViewAdvServiceA_ButtonImgAdvServiceStatus_Text");
-                        this.SetForeColor(true);
+                        this.SetForeColor(false);
                     }
                     catch (Exception exception1)
                     {
@@ -392,6 +392,10 @@ namespace OptimizateSys
                     // call succeeded. If no service matches, nothing happens.
                     break;
                 }
+            }
+            foreach (ServiceController controller in services)
+            {
+                controller.Dispose();
             }
         }
 
@@ -412,7 +416,7 @@ namespace OptimizateSys
                         this.LabelStatus.Text = this.GetLanText("OptimizateSys_ListViewAdvServiceA_ButtonImgAdvStart_Text");
                         this.ButtonImgAdvServiceStatus.Tag = "Stopped";
                         this.ButtonImgAdvServiceStatus.Text = this.GetLanText("OptimizateSys_ListViewAdvServiceA_ButtonImgAdvStart_Text");
-                        this.SetForeColor(false);
+                        this.SetForeColor(true);
                     }
                     catch (Exception exception1)
                     {
@@ -420,6 +424,10 @@ namespace OptimizateSys
                     }
                     break;
                 }
+            }
+            foreach (ServiceController controller in services)
+            {
+                controller.Dispose();
             }
         }
 

@@ -386,7 +386,7 @@ namespace OptimizateSys
 
         /// <summary>
         /// Reads ImagePath, Description and DisplayName from the service's registry key. Returns
-        /// false when the service has no key in the load-time list.
+        /// false when the service has no key in the load-time list, or its key can't be opened.
         /// </summary>
         private bool GetInfoFromReg(string svrName, out string path, out string desc, out string customDesc)
         {
@@ -402,6 +402,9 @@ namespace OptimizateSys
                 {                  
                     string keyLocation = @"SYSTEM\CurrentControlSet\Services\" + svrName;
                     RegistryKey rk = OperateReg.GetRegKeyReadOnly(OperateReg.RegType.LocalMachine, keyLocation);
+                    // A key removed since the load-time list was read (or not readable) leaves the
+                    // service out.
+                    if (rk == null) return false;
                     string[] values = rk.GetValueNames();
                     if (values.Length > 0)
                     {
@@ -424,6 +427,7 @@ namespace OptimizateSys
                         }                    
                     }
                   
+                    rk.Close();
                     // A matching key counts as found even when it has no values. In that case all
                     // outs stay null and the icon comes from the drivers folder.
                     return true;
@@ -454,6 +458,10 @@ namespace OptimizateSys
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && (m_keyLocalKey != null))
+            {
+                m_keyLocalKey.Close();
             }
             base.Dispose(disposing);
         }

@@ -46,6 +46,8 @@ namespace OptimizateSys
             Languager.GetLanTexts(this);
             ajustor.ReSet();
             string key =@"System\CurrentControlSet\Services";
+            // A refresh comes through here again: the key of the last load is closed first.
+            if (rootKey != null) rootKey.Close();
             rootKey = OperateReg.GetRegKey(OperateReg.RegType.HKEY_LOCAL_MACHINE_SYSTEM, key);
             // Without the services key nothing else is wired up and the timer never starts, so the
             // panel stays empty.
@@ -57,40 +59,45 @@ namespace OptimizateSys
 
             serKeys = rootKey.GetSubKeyNames();
 
-            items = new List<ListViewAdvServiceA>();
-            items.Add(this.list1);
-            items.Add(this.list2);
-            items.Add(this.list3);
-            items.Add(this.list4);
-            items.Add(this.list5);
-            items.Add(this.list6);
+            // The rows and the events are wired on the first load only; a refresh reloads the data.
+            bool firstLoad = items == null;
+            if (firstLoad)
+            {
+                items = new List<ListViewAdvServiceA>();
+                items.Add(this.list1);
+                items.Add(this.list2);
+                items.Add(this.list3);
+                items.Add(this.list4);
+                items.Add(this.list5);
+                items.Add(this.list6);
 
-            this.list1.SelectedItem += new ListViewAdvServiceA.SelectedItemDelegate(list_SelectedItem);
-            this.list1.MouseEnter += new EventHandler(list_MouseEnter);
-            this.list1.MouseLeave += new EventHandler(other_MouseLeave);
+                this.list1.SelectedItem += new ListViewAdvServiceA.SelectedItemDelegate(list_SelectedItem);
+                this.list1.MouseEnter += new EventHandler(list_MouseEnter);
+                this.list1.MouseLeave += new EventHandler(other_MouseLeave);
 
-            this.list2.SelectedItem += new ListViewAdvServiceA.SelectedItemDelegate(list_SelectedItem);
-            this.list2.MouseEnter += new EventHandler(list_MouseEnter);
-            this.list2.MouseLeave += new EventHandler(other_MouseLeave);
+                this.list2.SelectedItem += new ListViewAdvServiceA.SelectedItemDelegate(list_SelectedItem);
+                this.list2.MouseEnter += new EventHandler(list_MouseEnter);
+                this.list2.MouseLeave += new EventHandler(other_MouseLeave);
 
-            this.list3.SelectedItem += new ListViewAdvServiceA.SelectedItemDelegate(list_SelectedItem);
-            this.list3.MouseEnter += new EventHandler(list_MouseEnter);
-            this.list3.MouseLeave += new EventHandler(other_MouseLeave);
+                this.list3.SelectedItem += new ListViewAdvServiceA.SelectedItemDelegate(list_SelectedItem);
+                this.list3.MouseEnter += new EventHandler(list_MouseEnter);
+                this.list3.MouseLeave += new EventHandler(other_MouseLeave);
 
-            this.list4.SelectedItem += new ListViewAdvServiceA.SelectedItemDelegate(list_SelectedItem);
-            this.list4.MouseEnter += new EventHandler(list_MouseEnter);
-            this.list4.MouseLeave += new EventHandler(other_MouseLeave);
+                this.list4.SelectedItem += new ListViewAdvServiceA.SelectedItemDelegate(list_SelectedItem);
+                this.list4.MouseEnter += new EventHandler(list_MouseEnter);
+                this.list4.MouseLeave += new EventHandler(other_MouseLeave);
 
-            this.list5.SelectedItem += new ListViewAdvServiceA.SelectedItemDelegate(list_SelectedItem);
-            this.list5.MouseEnter += new EventHandler(list_MouseEnter);
-            this.list5.MouseLeave += new EventHandler(other_MouseLeave);
+                this.list5.SelectedItem += new ListViewAdvServiceA.SelectedItemDelegate(list_SelectedItem);
+                this.list5.MouseEnter += new EventHandler(list_MouseEnter);
+                this.list5.MouseLeave += new EventHandler(other_MouseLeave);
 
-            this.list6.SelectedItem += new ListViewAdvServiceA.SelectedItemDelegate(list_SelectedItem);
-            this.list6.MouseEnter += new EventHandler(list_MouseEnter);
-            this.list6.MouseLeave += new EventHandler(other_MouseLeave);
+                this.list6.SelectedItem += new ListViewAdvServiceA.SelectedItemDelegate(list_SelectedItem);
+                this.list6.MouseEnter += new EventHandler(list_MouseEnter);
+                this.list6.MouseLeave += new EventHandler(other_MouseLeave);
 
-            this.MouseLeave += new EventHandler(other_MouseLeave);
-            this.MouseWheel += new MouseEventHandler(uc_ServiceManage_MouseWheel);
+                this.MouseLeave += new EventHandler(other_MouseLeave);
+                this.MouseWheel += new MouseEventHandler(uc_ServiceManage_MouseWheel);
+            }
 
             dt = new DataTable();
             dt.Columns.Add("Img", typeof(Image));
@@ -106,13 +113,16 @@ namespace OptimizateSys
 
             dv = dt.DefaultView;
 
-            this.colHExt.Click += new EventHandler(Header_Click);
-            this.colHState.Click += new EventHandler(Header_Click);
+            if (firstLoad)
+            {
+                this.colHExt.Click += new EventHandler(Header_Click);
+                this.colHState.Click += new EventHandler(Header_Click);
 
-            this.yji_VScrollBar.ValueChanged += new EventHandler(vsb_ValueChanged);
-            this.yji_VScrollBar.ValueChanged += new EventHandler(vsb_ValueChanged);
-            this.yji_VScrollBar.MouseEnter += new EventHandler(vsb_MouseEnter);
-            this.yji_VScrollBar.MouseLeave += new EventHandler(vsb_MouseLeave);
+                this.yji_VScrollBar.ValueChanged += new EventHandler(vsb_ValueChanged);
+                this.yji_VScrollBar.ValueChanged += new EventHandler(vsb_ValueChanged);
+                this.yji_VScrollBar.MouseEnter += new EventHandler(vsb_MouseEnter);
+                this.yji_VScrollBar.MouseLeave += new EventHandler(vsb_MouseLeave);
+            }
 
             timerLoading.Tick += new EventHandler(timer1_Tick);
             // Replaces the designer's 300 ms interval.
@@ -245,8 +255,8 @@ namespace OptimizateSys
                 if (!ReadKey(serv.ServiceName, out exe, out objName, out des)) continue;
                 // Keeps the path up to and including ".exe" and drops any arguments. Index 0 is
                 // not accepted, so a path must have at least one character before the extension;
-                // anything else falls back to svchost.exe.
-                int index = exe.IndexOf(".exe", StringComparison.CurrentCultureIgnoreCase);
+                // anything else, or no ImagePath at all, falls back to svchost.exe.
+                int index = exe == null ? -1 : exe.IndexOf(".exe", StringComparison.CurrentCultureIgnoreCase);
                 if (index > 0)
                 {
                     exe = exe.Substring(0, index + 4);
@@ -334,9 +344,9 @@ namespace OptimizateSys
         } 
         
         /// <summary>
-        /// Returns false only when no registry subkey matches the service name, ignoring case; such
-        /// services are left out of the list. A matched key with no values still returns true, and
-        /// its outputs stay null.
+        /// Returns false when no registry subkey matches the service name, ignoring case, or the
+        /// matching key can't be opened; such services are left out of the list. A matched key
+        /// with no values still returns true, and its outputs stay null.
         /// </summary>
         bool ReadKey(string key,out string imagePath,out string objName,out string des)
         {
@@ -349,6 +359,8 @@ namespace OptimizateSys
                 {
                     string skey = @"System\CurrentControlSet\Services\" + key;
                     RegistryKey sR = OperateReg.GetRegKeyReadOnly(OperateReg.RegType.HKEY_LOCAL_MACHINE_SYSTEM, skey);
+                    // A key removed since the list was read (or not readable) leaves the service out.
+                    if (sR == null) return false;
                     string[] hasKeys = sR.GetValueNames();
                     if (hasKeys.Length > 0)
                     {
@@ -365,6 +377,7 @@ namespace OptimizateSys
                             des = sR.GetValue("DisplayName").ToString();
                         }
                     }
+                    sR.Close();
                     return true;
                 }
             }

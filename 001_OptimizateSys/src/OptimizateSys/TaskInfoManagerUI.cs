@@ -126,9 +126,13 @@ namespace OptimizateSys
             string summaryFormat = null;
             LanLib.Languager.GetLanText(ref summaryFormat, this.Name, MemoryPatcher.DecryptResourceString(25134));
             // The summary is rewritten before the empty check, so the count is shown even when it
-            // drops to zero.
+            // drops to zero; with no row left, every slot is hidden.
             summaryLabel.Text = string.Format(summaryFormat, taskView.Count.ToString(), summaryValue1.ToString(), summaryValue2.ToString(), summaryValue3.ToString());
-            if (!(taskView.Count >= 1)) return;
+            if (!(taskView.Count >= 1))
+            {
+                HideAllItems();
+                return;
+            }
 
             // Pages hold eight rows, so 17 rows give (17 - 1) / 8 = 2, which means pages 0, 1 and
             // 2.
@@ -234,8 +238,9 @@ namespace OptimizateSys
             item.Visible = true;
             DataRowView rowView = null;
             rowView = taskView[rowIndex];
-            // The icon is read from the row itself rather than from the slot.
-            item.LoadItem(rowView, (Image)rowView.Row[MemoryPatcher.DecryptResourceString(25156)]);
+            // The icon is read from the row itself rather than from the slot; a row without one
+            // shows none.
+            item.LoadItem(rowView, rowView.Row[MemoryPatcher.DecryptResourceString(25156)] as Image);
         }
         #endregion
         #region//去除占位怪物
@@ -358,6 +363,7 @@ namespace OptimizateSys
                 if (fileIcon != null)
                 {
                     iconBitmap = fileIcon.ToBitmap();
+                    fileIcon.Dispose();
                 }
 
                 taskView[rowIndex].Row[MemoryPatcher.DecryptResourceString(25366)] = iconBitmap;

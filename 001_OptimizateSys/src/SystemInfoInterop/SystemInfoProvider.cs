@@ -1,5 +1,6 @@
 namespace SystemInfoInterop
 {
+    using System;
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
 
@@ -29,20 +30,21 @@ namespace SystemInfoInterop
         }
 
         /// <summary>
-        /// The native call fills fields by position, so their order must not change.
+        /// The native call fills fields by position, so their order must not change. The two
+        /// addresses and the processor mask are pointer-sized, the level and revision 16-bit.
         /// </summary>
         public struct SystemInfo
         {
             public uint OemId;
             public uint PageSize;
-            public uint MinimumApplicationAddress;
-            public uint MaximumApplicationAddress;
-            public uint ActiveProcessorMask;
+            public UIntPtr MinimumApplicationAddress;
+            public UIntPtr MaximumApplicationAddress;
+            public UIntPtr ActiveProcessorMask;
             public uint ProcessorCount;
             public uint ProcessorType;
             public uint AllocationGranularity;
-            public uint ProcessorLevel;
-            public uint ProcessorRevision;
+            public ushort ProcessorLevel;
+            public ushort ProcessorRevision;
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.ServiceProcess;
 using System.Threading;
 using System.Windows.Forms;
@@ -19,6 +20,8 @@ namespace OptimizateSys.UI
             InitializeComponent();
         }
         private ControlPosAdjustor posAdjustor = null;
+        // The optimize or cancel run in progress; a click while it runs starts no second one.
+        private Thread workThread = null;
         
         protected override void OnLoad(EventArgs e)
         {
@@ -273,9 +276,12 @@ namespace OptimizateSys.UI
             String methodName = null;
             bool isok;
             object objInit= Activator.CreateInstance(mdinfo);
-            foreach(ListViewItem item in listViewOptimize.Items)
+            // The ticked rows are read once, on the list's own thread, before the work starts.
+            ListViewItem[] checkedItems = (ListViewItem[])listViewOptimize.Invoke(new Func<ListViewItem[]>(() => listViewOptimize.CheckedItems.Cast<ListViewItem>().ToArray()));
+            foreach(ListViewItem item in checkedItems)
             {
-                if (item.Checked)
+                // A row that the list has dropped since (a language switch clears it) is skipped.
+                if (item.ListView == listViewOptimize)
                 {
                     // Each Tag must be the exact name of a public method on SysOptimizate that
                     // takes one bool and returns bool. If no such method exists, methodInfo is
@@ -348,6 +354,7 @@ namespace OptimizateSys.UI
 
         private void ButtonOptimizate_Click(object sender, EventArgs e)
         {            
+            if (workThread != null && workThread.IsAlive) return;
             foreach(ListViewItem item in listViewOptimize.CheckedItems)
             {
                 // The status text always sits in SubItems[1]. Removing it here lets the result
@@ -359,11 +366,13 @@ namespace OptimizateSys.UI
 
             Thread OpimizateThread = new Thread(new ThreadStart(Optimizate));
             OpimizateThread.IsBackground = true; 
-            OpimizateThread.Start();                                                               
+            OpimizateThread.Start();
+            workThread = OpimizateThread;                                                               
         }
 
         private void ButtonCancelOpiamtizate_Click(object sender, EventArgs e)
         {
+            if (workThread != null && workThread.IsAlive) return;
             foreach (ListViewItem item in listViewOptimize.CheckedItems)
             {
                 if (item.SubItems.Count > 1)
@@ -373,6 +382,7 @@ namespace OptimizateSys.UI
             Thread CancelThread = new Thread(new ThreadStart(Cancelpiamtizate));
             CancelThread.IsBackground = true; 
             CancelThread.Start();
+            workThread = CancelThread;
         }
 
         private void Optimizate()

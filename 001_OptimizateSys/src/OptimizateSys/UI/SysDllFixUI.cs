@@ -72,13 +72,14 @@ namespace OptimizateSys.UI
 
 
             dosCommand = new RunDosCommand();
-            dosCommand.Finished += () =>
+            // Finished is raised on the fix thread; the controls are set on the panel's own thread.
+            dosCommand.Finished += () => this.BeginInvoke(new MethodInvoker(() =>
             {
                 string txt = base.GetStringLanText("SysDllFixFinished");
                 this.labelStatus.Text = txt;
                 this.loadingCircle.Active = false;
                 this.buttonFix.Enabled = true;
-            };
+            }));
 
 
         }
@@ -122,7 +123,8 @@ namespace OptimizateSys.UI
 
         private void RunFix()
         {
-            string[] chks = GetDllArguments();
+            // The tree is read on the panel's own thread.
+            string[] chks = (string[])this.Invoke(new Func<string[]>(GetDllArguments));
 
             if (chks.Length != 0)
             {
