@@ -49,9 +49,9 @@ namespace Tests
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
-        private static FDScanFileForm Scan(string[] folders)
+        private static FDScanFileForm Scan(params string[] folders)
         {
-            FDScanFileForm form = new FDScanFileForm(folders[0] + "|" + folders[1] + "|" + folders[2] + "|!" + folders[3], "*.TXT");
+            FDScanFileForm form = new FDScanFileForm(string.Join("|", folders.Take(3)) + (folders.Length > 3 ? "|!" + folders[3] : ""), "*.TXT");
             form.Show();
             Label status = Field<Label>(form, "labMain");
             Ui.WaitFor(() => status.Text != null && status.Text.StartsWith("扫描完成"));
@@ -63,6 +63,7 @@ namespace Tests
         {
             string root;
             string[] folders = MakeFolders(out root);
+            using (Ui.CrossThreadChecks())
             using (FDScanFileForm form = Scan(folders))
             {
                 ListView results = Field<ListView>(form, "lv_Results");
@@ -97,6 +98,31 @@ namespace Tests
 
                 Ui.Click(Field<Label>(form, "labSelectNone"));
                 Assert.Empty(results.CheckedItems);
+            }
+        }
+
+        [Fact]
+        public void LargeFilesDifferingLateAreNoCopiesAndSameNamedCopiesMoveApart()
+        {
+            string root = Ui.TempDir();
+            byte[] big = new byte[8 * 1024 * 1024];
+            File.WriteAllBytes(Path.Combine(root, "big1.txt"), big);
+            big[big.Length - 1] = 1;
+            File.WriteAllBytes(Path.Combine(root, "big2.txt"), big);
+            string[] folders = { Path.Combine(root, "a"), Path.Combine(root, "b"), Path.Combine(root, "c") };
+            foreach (string folder in folders)
+                Write(folder, "same.txt", A);
+            foreach (string moved in Directory.GetFiles(AppPathSettings.ProductDataPath, "same*"))
+                File.Delete(moved);
+            using (FDScanFileForm form = Scan(root))
+            {
+                ListView results = Field<ListView>(form, "lv_Results");
+                Assert.Equal(new[] { "same.txt", "same.txt", "same.txt" }, results.Items.Cast<ListViewItem>().Select(i => i.Text));
+                // The two ticked copies share a name; both are moved, the second under a number.
+                Choose(form, "TSMIMoveSelect");
+                Assert.Empty(results.CheckedItems);
+                Assert.Equal(new[] { "same (2).txt", "same.txt" }, Directory.GetFiles(AppPathSettings.ProductDataPath, "same*").Select(Path.GetFileName).OrderBy(n => n));
+                Assert.Single(folders, f => File.Exists(Path.Combine(f, "same.txt")));
             }
         }
 

@@ -72,6 +72,7 @@ namespace Tests
             RegistryScanner panel = new RegistryScanner();
             long total = -1;
             panel.ClearRegistryD += n => total = n;
+            using (Ui.CrossThreadChecks())
             using (Form form = Ui.Host(panel))
             {
                 Label tip = Ui.Find<Label>(panel, "lblTip");
@@ -118,6 +119,15 @@ namespace Tests
             using (RegistryKey chord = Registry.CurrentUser.OpenSubKey(@"AppEvents\Schemes\Apps\.Default\Chord\.Current"))
                 Assert.Equal("/nowhere/chord.wav", chord.GetValue(""));
             Assert.Empty(Directory.GetFiles(AppPathSettings.ScannerFolder, "*.reg"));
+
+            // Stopped before its first section, the scan ends with nothing found.
+            RegistryScanner stopped = new RegistryScanner();
+            using (Form form = Ui.Host(stopped))
+            {
+                Ui.Find<Button>(stopped, "btnDoScannerRegistry").PerformClick();
+                Assert.True(Ui.Find<Button>(stopped, "btnScanner").Enabled);
+                Assert.False(Ui.Find<Button>(stopped, "btnDoScannerRegistry").Enabled);
+            }
         }
 
         // Mono's registry gives key names in lower case, so names are compared so.
@@ -256,6 +266,16 @@ namespace Tests
             using (RegistryKey k = Registry.CurrentUser.OpenSubKey(@"Software\Newest"))
                 Assert.Equal("20260301000000", k.GetValue("from"));
             Assert.Equal(2, Directory.GetFiles(AppPathSettings.ScannerFolder, "*.reg").Length);
+
+            // With no backup left, the dialog says so.
+            ClearBackups();
+            using (RegistryBackupLastForm dialog = new RegistryBackupLastForm())
+            {
+                dialog.Show();
+                Ui.Pump(100);
+                Ui.Find<Button>(dialog, "yesButton").PerformClick();
+                Assert.Equal("没有找到注册表备份", Ui.Find<Label>(dialog, "lastPrompInfoLab").Text);
+            }
         }
     }
 }

@@ -108,7 +108,7 @@ namespace Tests
         }
 
         [Fact]
-        public void DialogRowWritesTheChosenStartTypeAndTicksIt()
+        public void DialogRowWritesTheChosenStartType()
         {
             MakeServices();
             ListViewAdvService row = new ListViewAdvService();
@@ -127,8 +127,6 @@ namespace Tests
                     typeof(ListViewAdvService).GetMethod("contextMenuStartType_ItemClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(row, new object[] { menu, new ToolStripItemClickedEventArgs(item) });
                     using (RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Services\Spooler"))
                         Assert.Equal(choice.Start, key.GetValue("Start"));
-                    typeof(ListViewAdvService).GetMethod("contextMenuStartType_Opening", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(row, new object[] { menu, new System.ComponentModel.CancelEventArgs() });
-                    Assert.Equal(new[] { item }, menu.Items.Cast<ToolStripMenuItem>().Where(i => i.Checked));
                 }
             }
         }

@@ -121,6 +121,24 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// Until disposed, a control touched from a thread other than its own throws, as it does on
+        /// Windows (Mono lets it pass by default); a worker that does so ends there.
+        /// </summary>
+        public static IDisposable CrossThreadChecks()
+        {
+            Control.CheckForIllegalCrossThreadCalls = true;
+            return new Restore();
+        }
+
+        private class Restore : IDisposable
+        {
+            public void Dispose()
+            {
+                Control.CheckForIllegalCrossThreadCalls = false;
+            }
+        }
+
         public static T Find<T>(Control root, string name) where T : Control
         {
             return (T)root.Controls.Find(name, true)[0];

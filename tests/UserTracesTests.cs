@@ -56,11 +56,12 @@ namespace Tests
             UserTraces panel = new UserTraces();
             long total = -1;
             panel.ClearUserTraces += n => total = n;
+            using (Ui.CrossThreadChecks())
             using (Form form = Ui.Host(panel))
             {
                 Label info = Ui.Find<Label>(panel, "lblInfo");
                 TreeView tree = Ui.Find<TreeView>(panel, "treeViewAdvTraces");
-                Ui.Join(panel, "scanThread");
+                Ui.Join(panel, "scanThread", true);
                 DirectoryTreeNode run = Trace(tree, TraceCleaner.TraceType.RunHistory);
                 Assert.Equal(new[] { "a", "b" }, run.Nodes.Cast<DirectoryTreeNode>().Select(n => n.Lf5kU0grZ()).OrderBy(n => n));
                 Assert.Equal("\"运行\"历史记录[文件数:2]", run.Text);
@@ -71,7 +72,7 @@ namespace Tests
                 Assert.False(Trace(tree, TraceCleaner.TraceType.IEQuick).Checked);
 
                 Ui.Find<Button>(panel, "btnClean").PerformClick();
-                Ui.Join(panel, "cleanThread");
+                Ui.Join(panel, "cleanThread", true);
                 Assert.Equal("清理完成，共清理 4 条痕迹", info.Text);
                 Assert.Equal(14, total);
                 Assert.Equal("14", CMM.ReadOptionUser("option", "cleantraceclear"));
@@ -94,11 +95,11 @@ namespace Tests
             using (Form form = Ui.Host(panel))
             {
                 Label info = Ui.Find<Label>(panel, "lblInfo");
-                Ui.Join(panel, "scanThread");
+                Ui.Join(panel, "scanThread", true);
                 // Gone through the scan's own key: Mono's registry caches a key's values per key object.
                 Trace(Ui.Find<TreeView>(panel, "treeViewAdvTraces"), TraceCleaner.TraceType.RunHistory).gXTgPoycD().DeleteValue("a");
                 Ui.Find<Button>(panel, "btnClean").PerformClick();
-                Ui.Join(panel, "cleanThread");
+                Ui.Join(panel, "cleanThread", true);
                 Assert.Equal("清理完成，共清理 3 条痕迹", info.Text);
                 Assert.Contains(Ui.Messages, m => m.Contains("does not exist"));
             }

@@ -67,6 +67,7 @@ namespace RubCleaner
             // ReSet runs after GetLanTexts, so it works on the localized texts.
             _ShiftRight.ReSet();
             _AddBut.ReSet();
+            _AutoSet.ReSet();
 
             String temp = null;
             LanLib.Languager.GetLanText(ref temp,this.Name, Patching.ProcessMemoryPatcher.DecryptStringAt(2968));
@@ -344,6 +345,7 @@ namespace RubCleaner
             FDScanFileForm form = new FDScanFileForm(PathSource, SearchPattern);
             form.StartPosition = FormStartPosition.CenterScreen;
             form.ShowDialog();
+            form.Dispose();
         }
 
         private String GetCheckedExtensions()
@@ -428,6 +430,7 @@ namespace RubCleaner
             {
                
             }
+            form.Dispose();
         }
 
         private void OnAllFilesCheckedChanged(object e, EventArgs @as)

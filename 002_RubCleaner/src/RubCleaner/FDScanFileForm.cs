@@ -485,7 +485,11 @@ namespace RubCleaner
         //中断
         private void ttsmRead_Click(object sender, EventArgs e)
         {
-            this.formThread.Abort();
+            // Before the timer has started the scan, stopping the timer is the abort.
+            if (this.formThread == null)
+                tmrOnShown.Stop();
+            else
+                this.formThread.Abort();
 
             formState = ScanState.Aborted;
             this.RefreshFormStateShow();
@@ -528,11 +532,11 @@ namespace RubCleaner
         void dc_StartScanFolder(long LimitFileSize_Min)
         {
             //启动显示 Loading... 的按钮并禁用下一步控件
-            labMain.Text = GetStringLanText("strScanStarting");
+            this.BeginInvoke(new Action<string>(SetMainText), GetStringLanText("strScanStarting"));
             formState = ScanState.Running;
 
-            // The crawler events run on the scan thread, so the screen refresh is marshalled to
-            // the UI thread.
+            // The crawler events run on the scan thread, so the label and the screen refresh are
+            // marshalled to the UI thread.
             this.BeginInvoke(new MethodInvoker(this.RefreshFormStateShow));
         }
 
@@ -573,14 +577,9 @@ namespace RubCleaner
             {
                 fi = fileInfos[i];
                 strFilePath = fi.FullName;
-                // Hash length is at least 7 MB, or a fiftieth of the file when that is larger. A
-                // 100 MB file gives 2,097,152, below 7,340,032, so 7 MB is used; a 1 GB file gives
-                // 21,474,836.
-                int nMd5CheckLength = 7 * 1024 * 1024;  //7M
-                if (fi.Length / 50 > nMd5CheckLength)
-                {
-                    nMd5CheckLength = (int)(fi.Length / 50);
-                }
+                // The whole file is hashed: files of one size that differ anywhere, even after the
+                // first megabytes, are no copies.
+                long nMd5CheckLength = fi.Length;
                 strFileMd5 = MD5.MD5HashFile(strFilePath, nMd5CheckLength);
 
                 // Column order is fixed: 0 name, 1 formatted size, 2 extension, 3 MD5, 4
@@ -629,7 +628,7 @@ namespace RubCleaner
             //检查一遍，目的在于已知所有的大小不同的文件，这些文件可以排除处理
             //先检查排列好的文件大小，排列好的目的在于对文件按照类型的集中化处理
             Hashtable hasher = new Hashtable();
-            labMain.Text = GetStringLanText("strCheckingSize");
+            this.BeginInvoke(new Action<string>(SetMainText), GetStringLanText("strCheckingSize"));
             foreach (FileInfo fi in fileInfos)
             {
                 ReadByte(fi.FullName);
@@ -730,24 +729,32 @@ namespace RubCleaner
         {
             RemoveNonDuplicateItems();
 
-            // Priority is lowered for the listing and restored only when there are results. On an
-            // empty result it stays below normal.
-            System.Diagnostics.Process.GetCurrentProcess().PriorityClass = System.Diagnostics.ProcessPriorityClass.BelowNormal;
-            Thread.CurrentThread.Priority = ThreadPriority.BelowNormal;
-
+            // Priority is lowered for the listing only, and restored after it.
             if (lstFilesListBase.Count != 0)
             {
-                PopulateResultsList();
+                System.Diagnostics.Process.GetCurrentProcess().PriorityClass = System.Diagnostics.ProcessPriorityClass.BelowNormal;
+                Thread.CurrentThread.Priority = ThreadPriority.BelowNormal;
+
+                // The list and its groups are filled on the form's own thread.
+                this.Invoke(new MethodInvoker(PopulateResultsList));
 
                 Thread.CurrentThread.Priority = ThreadPriority.Normal;
-                System.Diagnostics.Process.GetCurrentProcess().PriorityClass = System.Diagnostics.ProcessPriorityClass.Normal;
+                try
+                {
+                    System.Diagnostics.Process.GetCurrentProcess().PriorityClass = System.Diagnostics.ProcessPriorityClass.Normal;
+                }
+                catch (System.ComponentModel.Win32Exception)
+                {
+                    // Raising a priority again needs rights a user may not have (on Linux); the
+                    // scan still finishes.
+                }
             }
             else
             {
                 // An empty result leaves an empty array rather than a stale list.
                 fileInfosList = new FileInfo[0];
 
-                labMain.Text = string.Empty;
+                this.BeginInvoke(new Action<string>(SetMainText), string.Empty);
             }
         }
 
@@ -1002,9 +1009,13 @@ namespace RubCleaner
                 // The small-icon flag adds 1 to the flags only when smallIcon is true.
                 int ret = SHGetFileInfo(fileName, 100, ref shinfo, 0, (uint)(256 + 16 + (smallIcon ? 1 : 0)));
                 // Icon stays null when the shell call fails. ImageOfFileTypeReturn then throws
-                // inside its try and returns an empty key.
+                // inside its try and returns an empty key. Otherwise the shell's icon handle is
+                // copied into an icon of our own and destroyed.
                 if (ret > 0)
-                    icon = System.Drawing.Icon.FromHandle(shinfo.IconHandle);
+                {
+                    icon = (System.Drawing.Icon)System.Drawing.Icon.FromHandle(shinfo.IconHandle).Clone();
+                    DestroyIcon(shinfo.IconHandle);
+                }
             }
             catch
             {
@@ -1054,6 +1065,9 @@ namespace RubCleaner
 
         [DllImport("Shell32.dll")]
         private static extern int SHGetFileInfo(string pszPath, uint dwFileAttributes, ref FileIconInfo psfi, uint cbSizeFileInfo, uint uFlags);
+
+        [DllImport("User32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
 
         /// <summary>
         /// 以条目的图像键为依据搜索选中的条目
@@ -1251,9 +1265,12 @@ namespace RubCleaner
                 if (moo == FileAction.move)
                 {
                     // The path is rebuilt from the Folder column and the name. Every moved file
-                    // goes straight into the data folder by name, so files with the same name from
-                    // different folders share one target path.
-                    if (Common.CMM.MoveFile(item.SubItems[4].Text + "\\" + item.Text, AppPathSettings.ProductDataPath + "\\" + item.Text))
+                    // goes straight into the data folder by name; a name already taken there, as by
+                    // a same-named copy from another folder, gets a number: "a (2).txt".
+                    string strTarget = AppPathSettings.ProductDataPath + "\\" + item.Text;
+                    for (int n = 2; File.Exists(strTarget); n++)
+                        strTarget = AppPathSettings.ProductDataPath + "\\" + Path.GetFileNameWithoutExtension(item.Text) + " (" + n + ")" + Path.GetExtension(item.Text);
+                    if (Common.CMM.MoveFile(item.SubItems[4].Text + "\\" + item.Text, strTarget))
                     {
                         //防止出现重复操作
                         item.Tag = "Pri";

@@ -174,6 +174,12 @@ namespace RubCleaner
         {
             //启用最近还原
             string lastFileName = GetBackupLastFileName();
+            // With no backup left (the last one was restored and deleted), the dialog says so.
+            if (lastFileName == null)
+            {
+                this.lastPrompInfoLab.Text = this.GetStringLanText("StringNoRegistryBackupPath");
+                return;
+            }
             bool isOk = scanner.StarRestore(lastFileName);
             if (isOk)
             {
@@ -197,8 +203,10 @@ namespace RubCleaner
         private string GetBackupLastFileName()
         {
             string[] fnames = Directory.GetFiles(AppPathSettings.ScannerFolder, PathParas.RegBackupFileExt);
-            // With no matching files, reading idarr[0] below throws IndexOutOfRangeException.
+            // With no matching files there is no backup to name.
             int filesCount = fnames.Length;
+            if (filesCount == 0)
+                return null;
             long[] idarr = new long[filesCount];
             for (int i = 0; i < filesCount; i++)
             {

@@ -58,6 +58,8 @@ namespace RubCleaner
 				// at zero and handlers attach only to this run's instance.
 				this.failedCount = 0L;
 				this.cleanedCount = 0L;
+				// The node scanned last by an earlier scan is no node of this one.
+				this.currentNode = null;
 				this.traceCleaner = null;
 				this.traceCleaner = new SSCO.Core.TraceCleaner();
 				this.traceCleaner.RecycleReader += new TraceCleaner.RecycleReaderDelegate(this.OnRecycleReader);
@@ -66,7 +68,8 @@ namespace RubCleaner
 				Thread.Sleep(300);
 				// Groups and their trace nodes are walked in tree order, and only checked trace
 				// nodes are scanned. Before the next node, the one scanned last gets its counts
-				// written into its text.
+				// written into its text. The controls are changed on the panel's own thread, while
+				// this thread waits.
 				foreach (object obj in this.treeViewAdvTraces.Nodes)
 				{
 					DirectoryTreeNode groupNode = (DirectoryTreeNode)obj;
@@ -75,10 +78,13 @@ namespace RubCleaner
 						DirectoryTreeNode traceNode = (DirectoryTreeNode)obj2;
 						if (this.currentNode != null)
 						{
-							this.UpdateCurrentNodeText();
+							base.Invoke(new MethodInvoker(this.UpdateCurrentNodeText));
 						}
 						Languager.GetLanText(ref this.tipText, this, "LTipUserTraceCheck");
-						this.lblInfo.Text = this.tipText + traceNode.Text;
+						base.Invoke(new MethodInvoker(delegate
+						{
+							this.lblInfo.Text = this.tipText + traceNode.Text;
+						}));
 						if (traceNode.Checked)
 						{
 							this.scanState = UserTraces.ScanState.Ready;
@@ -91,26 +97,35 @@ namespace RubCleaner
 				// done here.
 				if (this.currentNode != null)
 				{
-					this.UpdateCurrentNodeText();
+					base.Invoke(new MethodInvoker(this.UpdateCurrentNodeText));
 				}
 				// CancelCleanFile is also the after-scan state: scan and clean become available
 				// again.
 				this.scanState = UserTraces.ScanState.CancelCleanFile;
-				this.UpdateControlState();
+				base.Invoke(new MethodInvoker(this.UpdateControlState));
 				string caption = null;
 				Languager.GetLanText(ref caption, this, "LTipResult");
 				if (this.traceCleaner.GetFileNumTotal > 0L)
 				{
-					this.btnClean.Enabled = true;
+					base.Invoke(new MethodInvoker(delegate
+					{
+						this.btnClean.Enabled = true;
+					}));
 					Languager.GetLanText(ref this.tipText, this, "LCleanTraceResult1");
 					this.tipText = string.Format(this.tipText, this.traceCleaner.GetFileNumTotal);
-					this.lblInfo.Text = this.tipText;
+					base.Invoke(new MethodInvoker(delegate
+					{
+						this.lblInfo.Text = this.tipText;
+					}));
 					CMM.ShowTip(caption, this.tipText, false, this);
 				}
 				else
 				{
 					Languager.GetLanText(ref this.tipText, this, "LCleanTraceResult2");
-					this.lblInfo.Text = this.tipText;
+					base.Invoke(new MethodInvoker(delegate
+					{
+						this.lblInfo.Text = this.tipText;
+					}));
 					CMM.ShowTip(caption, this.tipText, true, this);
 				}
 				this.loadingCircle1.Active = false;
@@ -251,7 +266,9 @@ namespace RubCleaner
 			private void CleanTraces()
 			{
 				this.scanState = UserTraces.ScanState.CleaningFile;
-				this.UpdateControlState();
+				// The controls and the tree are changed on the panel's own thread, while this thread
+				// waits; the files and values are deleted here.
+				base.Invoke(new MethodInvoker(this.UpdateControlState));
 				foreach (object obj in this.treeViewAdvTraces.Nodes)
 				{
 					DirectoryTreeNode groupNode = (DirectoryTreeNode)obj;
@@ -289,7 +306,10 @@ namespace RubCleaner
 							}
 							// Unchecking each processed trace node means a second clean without a
 							// rescan skips it.
-							traceNode.Checked = false;
+							base.Invoke(new MethodInvoker(delegate
+							{
+								traceNode.Checked = false;
+							}));
 						}
 					}
 				}
@@ -304,11 +324,14 @@ namespace RubCleaner
 						DirectoryTreeNode childNode = (DirectoryTreeNode)obj4;
 						@checked = childNode.Checked;
 					}
-					parentNode.Checked = @checked;
+					base.Invoke(new MethodInvoker(delegate
+					{
+						parentNode.Checked = @checked;
+					}));
 				}
 				this.scanState = UserTraces.ScanState.CleanFile;
-				this.ClearResultNodes();
-				this.UpdateControlState();
+				base.Invoke(new MethodInvoker(this.ClearResultNodes));
+				base.Invoke(new MethodInvoker(this.UpdateControlState));
 				this.loadingCircle1.Active = false;
 			}
 
@@ -346,11 +369,14 @@ namespace RubCleaner
 						else
 						{
 							this.failedCount += 1L;
-							fileNode.Text = fileNode.cw() + "[已清除]";
+							base.Invoke(new MethodInvoker(delegate
+							{
+								fileNode.Text = fileNode.cw() + "[清除失败]";
+							}));
 						}
 					}
 				}
-				traceNode.Nodes.Clear();
+				base.Invoke(new MethodInvoker(traceNode.Nodes.Clear));
 			}
 
 			private void DeleteRegNodes(DirectoryTreeNode traceNode)
@@ -371,11 +397,14 @@ namespace RubCleaner
 						}
 						catch (Exception ex)
 						{
-							ExceptionAdv.SetException(ex, this);
+							base.Invoke(new MethodInvoker(delegate
+							{
+								ExceptionAdv.SetException(ex, this);
+							}));
 						}
 					}
 				}
-				traceNode.Nodes.Clear();
+				base.Invoke(new MethodInvoker(traceNode.Nodes.Clear));
 			}
 
 			/// <summary>
@@ -395,7 +424,7 @@ namespace RubCleaner
 				string text = null;
 				Languager.GetLanText(ref caption, base.Name, "TipSelect_LTipResult");
 				Languager.GetLanText(ref text, base.Name, "TipSelect_CleanConfigEmpty");
-				CMM.ShowTip("", text, false, this);
+				CMM.ShowTip(caption, text, false, this);
 				return false;
 			}
 

@@ -114,7 +114,8 @@ namespace WindowEnumeration
         [MethodImpl(MethodImplOptions.NoInlining)]
         ~WindowWrapper()
         {
-            if (this.accessibleObject != null)
+            // The first node's object is the shared root, which the other nodes still use.
+            if (this.accessibleObject != null && this.accessibleObject != rootObject)
             {
                 Marshal.ReleaseComObject(this.accessibleObject);
             }
@@ -139,9 +140,9 @@ namespace WindowEnumeration
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ArrayList GetChildren()
         {
-            NativeMethods.IChildEnumerator enumerator;
+            NativeMethods.IChildEnumerator enumerator = null;
             uint num;
-            IntPtr ptr;
+            IntPtr ptr = IntPtr.Zero;
             int fetched;
             // Callers must tell null (not a container) apart from an empty list (a container with
             // no subfolders).
@@ -150,7 +151,8 @@ namespace WindowEnumeration
                 return null;
             }
             ArrayList list = new ArrayList();
-            // Any exception is swallowed. The nodes collected before it are still returned.
+            // Any exception is swallowed. The nodes collected before it are still returned, and the
+            // item and the enumerator in hand are released.
             try
             {
                 enumerator = null;
@@ -182,6 +184,14 @@ namespace WindowEnumeration
             }
             catch
             {
+                if (!ptr.Equals(IntPtr.Zero))
+                {
+                    Marshal.FreeCoTaskMem(ptr);
+                }
+                if (enumerator != null)
+                {
+                    Marshal.ReleaseComObject(enumerator);
+                }
             }
             return list;
         }

@@ -30,7 +30,7 @@ namespace RubCleaner.UI
             {
                 components.Dispose();
             }
-            
+            base.Dispose(disposing);
         }
 
         #region 组件设计器生成的代码
@@ -329,7 +329,7 @@ namespace RubCleaner.UI
                 string message = null;
                 Languager.GetLanText(ref title, Name, "");
                 Languager.GetLanText(ref message, Name, "");
-                CMM.ShowTip("", message, false, this);
+                CMM.ShowTip(title, message, false, this);
                 return false;
             }
         }
@@ -633,6 +633,8 @@ namespace RubCleaner.UI
                 {
                     table.WriteXml(xmlPath);
                 }
+                // A record that can't be read is not written over, so the failures it holds stay.
+                bool loaded = false;
                 try
                 {
                     XmlReaderSettings settings = new XmlReaderSettings();
@@ -644,6 +646,7 @@ namespace RubCleaner.UI
                     {
                         table.ReadXml(reader);
                     }
+                    loaded = true;
                     foreach (string file in files)
                     {
                         // Single quotes are doubled because the path is placed inside a quoted
@@ -667,7 +670,8 @@ namespace RubCleaner.UI
                 catch
                 {
                 }
-                table.WriteXml(xmlPath);
+                if (loaded)
+                    table.WriteXml(xmlPath);
                 // failCount covers both new and already recorded paths.
                 if (failCount > 0)
                 {

@@ -403,6 +403,8 @@ namespace RubCleaner.UI
 
 		private void OnScannerPathEvent0(string path)
 		{
+			// Raised on the scan thread for every key; a paused scan waits here.
+			scanGate.WaitOne();
 		}
 
 
@@ -478,6 +480,7 @@ namespace RubCleaner.UI
 				loadingCircle1.Active = true;
 				// Results from the previous scan are removed before a new scan fills the tree.
 				AddAllNodes();
+				scanGate.Set();
 				this.mScannerThread = new Thread(new ThreadStart(mScannerRegistryHandle));
                 this.mScannerThread.IsBackground = true;
 				this.mScannerThread.Start();//启动线程
@@ -489,9 +492,10 @@ namespace RubCleaner.UI
 			else if (m_ScannerState == ScanState.Working)
 			{
 				loadingCircle1.Active = false;
-				// Pausing suspends the scan thread in place. ReWork marks the paused state, and
-				// the next click resumes the thread from the same point.
-				this.mScannerThread.Suspend();//控制线程状态
+				// Pausing closes the gate: the scan thread waits at the next key it reports, where
+				// it holds no lock. ReWork marks the paused state, and the next click opens the
+				// gate, so the scan goes on from the same point.
+				scanGate.Reset();//控制线程状态
                 m_ScannerState = ScanState.ReWork;
 			}
 			else
@@ -501,7 +505,7 @@ namespace RubCleaner.UI
 				// state and button texts stay as they are.
 				if (mScannerThread.ThreadState == ThreadState.Stopped)
 					return;
-				this.mScannerThread.Resume();//控制线程状态
+				scanGate.Set();//控制线程状态
                 m_ScannerState = ScanState.Working;
 			}
 			ReBtnTolState();
@@ -521,6 +525,7 @@ namespace RubCleaner.UI
 				// may have changed.
 				HaveBakeupFile();
 			}
+			UBL.Dispose();
 		}
 
 		private bool HaveBakeupFile()
@@ -627,14 +632,15 @@ namespace RubCleaner.UI
 
 			string s = null;
 			Languager.GetLanText(ref s, this.Name, "StringTipForScanner4");
-			lblTip.Text = s;
-			lblTip.Invalidate();
+			// The controls are changed on the panel's own thread, while this thread waits.
+			Invoke((MethodInvoker)delegate { lblTip.Text = s; });
+			Invoke(new MethodInvoker(lblTip.Invalidate));
 
 			List<BadRegistryKey> clearKeys = new List<BadRegistryKey>();
 
 			m_ScannerState = ScanState.Cleaning;
-			ReBtnTolState();
-			this.treeView1.Hide();
+			Invoke(new MethodInvoker(ReBtnTolState));
+			Invoke(new MethodInvoker(this.treeView1.Hide));
 
 			// The selected entries are copied into clearKeys before any child nodes are cleared
 			// below, so the order of these two steps matters. A checked section with no checked
@@ -663,12 +669,12 @@ namespace RubCleaner.UI
 				// text is restored.
 				if (n.Nodes.Count > 0)
 				{
-					n.Nodes.Clear();
-					n.Text = n.HandlerSetForText();
+					Invoke(new MethodInvoker(n.Nodes.Clear));
+					Invoke((MethodInvoker)delegate { n.Text = n.HandlerSetForText(); });
 				}
 			}
 
-			this.treeView1.Show();
+			Invoke(new MethodInvoker(this.treeView1.Show));
 			// This is set before the fix runs so that the Finished pass in ReBtnTolState skips its
 			// scan-result tip once and resets the flag to 0.
 			cleanFinishedFlag = 1;
@@ -678,9 +684,9 @@ namespace RubCleaner.UI
 			string yeah = AppPathSettings.ScannerFolder + tips;
 			mScanner.StarFixProblem(clearKeys, yeah);
 
-			blpShowHistory.Enabled = true;
+			Invoke((MethodInvoker)delegate { blpShowHistory.Enabled = true; });
 			m_ScannerState = ScanState.Finished;
-			this.ReBtnTolState();
+			Invoke(new MethodInvoker(this.ReBtnTolState));
 
 			w = null;
 			Languager.GetLanText(ref w, this.Name, "StringCleanSuccess4");
@@ -699,13 +705,13 @@ namespace RubCleaner.UI
 					this.clearRegistryHandler(usgmore + num);
 			}
 
-			lblTip.Text = w;
+			Invoke((MethodInvoker)delegate { lblTip.Text = w; });
 			string cs = null;
 			Languager.GetLanText(ref cs, this, "lblSend");
 			CMM.ShowTip(cs, w, true, this);
 
-			AddAllNodes();
-			SelectedAll();
+			Invoke(new MethodInvoker(AddAllNodes));
+			Invoke(new MethodInvoker(SelectedAll));
 			loadingCircle1.Active = false;
 		}
 
@@ -736,8 +742,9 @@ namespace RubCleaner.UI
 				btnInvertSelected.Enabled = true;
 				treeView1.Enabled = true;
 				// currentSectionNode is set by the scan loop; this clears the highlight on the
-				// last section that was scanned.
-				currentSectionNode.ForeColor = Color.Black;
+				// last section that was scanned (none when the scan stopped before the first).
+				if (currentSectionNode != null)
+					currentSectionNode.ForeColor = Color.Black;
 
 				GetControlLanText(btnScanner, btnScanner.Name);
 
@@ -829,7 +836,8 @@ namespace RubCleaner.UI
 			mScanner.FinishedScan += OnFinishedScannerJieyou0;
 			mScanner.UpdatePath += OnScannerPathEvent0;
 			mScanner.InvalidKey += mScanner_InvalidKey;
-			treeView1.CollapseAll();
+			// The controls are changed on the panel's own thread, while this thread waits.
+			Invoke(new MethodInvoker(treeView1.CollapseAll));
 			Thread.Sleep(500);
 			string ss = null;
 			Languager.GetLanText(ref ss, this.Name, "StringTipForScanner5");
@@ -837,24 +845,26 @@ namespace RubCleaner.UI
 			{
 				if (!node.Checked)
 					continue;
-				node.Collapse();
-				lblTip.Text = ss + node.Text;
+				Invoke(new MethodInvoker(node.Collapse));
+				Invoke((MethodInvoker)delegate { lblTip.Text = ss + node.Text; });
 				Path = node.Name;
 				m_ScannerState = ScanState.Working;
-				node.ForeColor = Color.Green;
+				Invoke((MethodInvoker)delegate { node.ForeColor = Color.Green; });
 
 				// mScanner_InvalidKey adds its result nodes under this section, so it has to be
 				// set before Start.
 				currentSectionNode = node;
 
 				mScanner.Start(node.NodeType(), node);
-				node.ForeColor = Color.Black;
+				Invoke((MethodInvoker)delegate { node.ForeColor = Color.Black; });
 			}
 			m_ScannerState = ScanState.Finished;
-			ReBtnTolState();
+			Invoke(new MethodInvoker(ReBtnTolState));
 		}
 
 		private Thread mScannerThread = null;
+		// Open while the scan may run; the pause closes it.
+		private readonly ManualResetEvent scanGate = new ManualResetEvent(true);
 
 		private delegate void InvokeOnUiThreadDelegate(Scanner sc, string ActionField,
 			string KeyInfo, string ValueName, string Value, string StringDesc);
