@@ -51,11 +51,14 @@ namespace Tests
                 Assert.Equal(4, Value(Registry.LocalMachine, @"SYSTEM\CurrentControlSet\Services\Fax", "Start"));
                 Assert.Equal("0", Value(Registry.CurrentUser, @"Control Panel\Desktop", "MenuShowDelay"));
 
+                // One run at a time: cancel is offered again once the optimizing has ended.
+                Ui.WaitFor(() => Ui.Find<Button>(panel, "buttonCancelOpe").Enabled);
                 Ui.Find<Button>(panel, "buttonCancelOpe").PerformClick();
                 Ui.WaitFor(() => fax.SubItems.Count == 2 && menu.SubItems.Count == 2);
                 Assert.Equal("已取消优化", fax.SubItems[1].Text);
                 Assert.Equal(3, Value(Registry.LocalMachine, @"SYSTEM\CurrentControlSet\Services\Fax", "Start"));
                 Assert.Equal("400", Value(Registry.CurrentUser, @"Control Panel\Desktop", "MenuShowDelay"));
+                Ui.WaitFor(() => Ui.Find<Button>(panel, "buttonOpe").Enabled);
             }
         }
 

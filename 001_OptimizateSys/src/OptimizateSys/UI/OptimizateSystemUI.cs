@@ -20,8 +20,6 @@ namespace OptimizateSys.UI
             InitializeComponent();
         }
         private ControlPosAdjustor posAdjustor = null;
-        // The optimize or cancel run in progress; a click while it runs starts no second one.
-        private Thread workThread = null;
         
         protected override void OnLoad(EventArgs e)
         {
@@ -299,6 +297,8 @@ namespace OptimizateSys.UI
                     Thread.Sleep(50);
                 }
             }                                        
+            // The run is over, so another may start.
+            listViewOptimize.BeginInvoke((MethodInvoker)delegate { buttonOpe.Enabled = buttonCancelOpe.Enabled = true; });
         }
         /// <summary>
         /// ListView 调用显示列表
@@ -354,7 +354,8 @@ namespace OptimizateSys.UI
 
         private void ButtonOptimizate_Click(object sender, EventArgs e)
         {            
-            if (workThread != null && workThread.IsAlive) return;
+            // One run at a time: both buttons come back when the run ends.
+            buttonOpe.Enabled = buttonCancelOpe.Enabled = false;
             foreach(ListViewItem item in listViewOptimize.CheckedItems)
             {
                 // The status text always sits in SubItems[1]. Removing it here lets the result
@@ -366,13 +367,12 @@ namespace OptimizateSys.UI
 
             Thread OpimizateThread = new Thread(new ThreadStart(Optimizate));
             OpimizateThread.IsBackground = true; 
-            OpimizateThread.Start();
-            workThread = OpimizateThread;                                                               
+            OpimizateThread.Start();                                                               
         }
 
         private void ButtonCancelOpiamtizate_Click(object sender, EventArgs e)
         {
-            if (workThread != null && workThread.IsAlive) return;
+            buttonOpe.Enabled = buttonCancelOpe.Enabled = false;
             foreach (ListViewItem item in listViewOptimize.CheckedItems)
             {
                 if (item.SubItems.Count > 1)
@@ -382,7 +382,6 @@ namespace OptimizateSys.UI
             Thread CancelThread = new Thread(new ThreadStart(Cancelpiamtizate));
             CancelThread.IsBackground = true; 
             CancelThread.Start();
-            workThread = CancelThread;
         }
 
         private void Optimizate()
