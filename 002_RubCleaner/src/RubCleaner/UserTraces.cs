@@ -81,10 +81,7 @@ namespace RubCleaner
 							base.Invoke(new MethodInvoker(this.UpdateCurrentNodeText));
 						}
 						Languager.GetLanText(ref this.tipText, this, "LTipUserTraceCheck");
-						base.Invoke(new MethodInvoker(delegate
-						{
-							this.lblInfo.Text = this.tipText + traceNode.Text;
-						}));
+						base.Invoke(new MethodInvoker(delegate { this.lblInfo.Text = this.tipText + traceNode.Text; }));
 						if (traceNode.Checked)
 						{
 							this.scanState = UserTraces.ScanState.Ready;
@@ -107,25 +104,16 @@ namespace RubCleaner
 				Languager.GetLanText(ref caption, this, "LTipResult");
 				if (this.traceCleaner.GetFileNumTotal > 0L)
 				{
-					base.Invoke(new MethodInvoker(delegate
-					{
-						this.btnClean.Enabled = true;
-					}));
+					base.Invoke(new MethodInvoker(delegate { this.btnClean.Enabled = true; }));
 					Languager.GetLanText(ref this.tipText, this, "LCleanTraceResult1");
 					this.tipText = string.Format(this.tipText, this.traceCleaner.GetFileNumTotal);
-					base.Invoke(new MethodInvoker(delegate
-					{
-						this.lblInfo.Text = this.tipText;
-					}));
+					base.Invoke(new MethodInvoker(delegate { this.lblInfo.Text = this.tipText; }));
 					CMM.ShowTip(caption, this.tipText, false, this);
 				}
 				else
 				{
 					Languager.GetLanText(ref this.tipText, this, "LCleanTraceResult2");
-					base.Invoke(new MethodInvoker(delegate
-					{
-						this.lblInfo.Text = this.tipText;
-					}));
+					base.Invoke(new MethodInvoker(delegate { this.lblInfo.Text = this.tipText; }));
 					CMM.ShowTip(caption, this.tipText, true, this);
 				}
 				this.loadingCircle1.Active = false;
@@ -306,10 +294,7 @@ namespace RubCleaner
 							}
 							// Unchecking each processed trace node means a second clean without a
 							// rescan skips it.
-							base.Invoke(new MethodInvoker(delegate
-							{
-								traceNode.Checked = false;
-							}));
+							base.Invoke(new MethodInvoker(delegate { traceNode.Checked = false; }));
 						}
 					}
 				}
@@ -324,10 +309,7 @@ namespace RubCleaner
 						DirectoryTreeNode childNode = (DirectoryTreeNode)obj4;
 						@checked = childNode.Checked;
 					}
-					base.Invoke(new MethodInvoker(delegate
-					{
-						parentNode.Checked = @checked;
-					}));
+					base.Invoke(new MethodInvoker(delegate { parentNode.Checked = @checked; }));
 				}
 				this.scanState = UserTraces.ScanState.CleanFile;
 				base.Invoke(new MethodInvoker(this.ClearResultNodes));
@@ -369,10 +351,7 @@ namespace RubCleaner
 						else
 						{
 							this.failedCount += 1L;
-							base.Invoke(new MethodInvoker(delegate
-							{
-								fileNode.Text = fileNode.cw() + "[清除失败]";
-							}));
+							base.Invoke(new MethodInvoker(delegate { fileNode.Text = fileNode.cw() + "[清除失败]"; }));
 						}
 					}
 				}
@@ -397,10 +376,7 @@ namespace RubCleaner
 						}
 						catch (Exception ex)
 						{
-							base.Invoke(new MethodInvoker(delegate
-							{
-								ExceptionAdv.SetException(ex, this);
-							}));
+							base.Invoke(new MethodInvoker(delegate { ExceptionAdv.SetException(ex, this); }));
 						}
 					}
 				}
