@@ -3,7 +3,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 exe=bin/Debug/net48/App.exe
-if [ ! -f "$exe" ] || [ -n "$(find App.csproj 001_OptimizateSys 002_RubCleaner stubs -newer "$exe" -type f -not -path '*/obj/*' -not -path '*/bin/Debug/*' | head -1)" ]; then
+if [ ! -f "$exe" ] || [ -n "$(find App.csproj src lan config res stubs -newer "$exe" -type f -not -path '*/obj/*' -not -path '*/bin/Debug/*' | head -1)" ]; then
   dotnet build App.csproj -nologo -v q
 fi
 # The Windows directory the program works on (System32, its DLLs and logs); an existing windir is kept.
