@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using a;
+using RubCleaner;
 using Common;
 using RubCleaner.UI;
 using SSCO.Core;

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using a;
 using App.Paths;
 using Microsoft.Win32;
 using RegScanner;
@@ -79,16 +78,16 @@ namespace Tests
                 Ui.WaitFor(() => tip.Text.StartsWith("扫描完成"));
                 TreeView tree = Ui.Find<TreeView>(panel, "treeView1");
                 Func<string, DirectoryTreeNode> section = name => (DirectoryTreeNode)tree.Nodes[name];
-                Assert.Contains(section("ActiveX").Nodes.Cast<DirectoryTreeNode>(), n => Same(n.NodeKeyHandlerSize(), BrokenClsid));
+                Assert.Contains(section("ActiveX").Nodes.Cast<DirectoryTreeNode>(), n => Same(n.KeyPath, BrokenClsid));
                 DirectoryTreeNode sound = section("AppEvents").Nodes.Cast<DirectoryTreeNode>().Single();
-                Assert.True(Same(Sounds + @"\Chord\.Current", sound.NodeKeyHandlerSize()));
+                Assert.True(Same(Sounds + @"\Chord\.Current", sound.KeyPath));
                 Assert.StartsWith("系统声音 (1项)", section("AppEvents").Text);
-                DirectoryTreeNode appPath = section("AppPaths").Nodes.Cast<DirectoryTreeNode>().Single(n => Same(n.NodeKeyHandlerSize(), BrokenAppPath));
+                DirectoryTreeNode appPath = section("AppPaths").Nodes.Cast<DirectoryTreeNode>().Single(n => Same(n.KeyPath, BrokenAppPath));
                 Assert.True(appPath.Checked);
 
                 // Clean all but the app path entry.
                 appPath.Checked = false;
-                foreach (DirectoryTreeNode other in section("ActiveX").Nodes.Cast<DirectoryTreeNode>().Where(n => !Same(n.NodeKeyHandlerSize(), BrokenClsid)))
+                foreach (DirectoryTreeNode other in section("ActiveX").Nodes.Cast<DirectoryTreeNode>().Where(n => !Same(n.KeyPath, BrokenClsid)))
                     other.Checked = false;
                 foreach (TreeNode other in tree.Nodes)
                     if (other.Name != "ActiveX" && other.Name != "AppEvents")

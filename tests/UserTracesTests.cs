@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using a;
+using RubCleaner;
 using Common;
 using Microsoft.Win32;
 using RubCleaner.UI;
@@ -45,7 +45,7 @@ namespace Tests
 
         private static DirectoryTreeNode Trace(TreeView tree, TraceCleaner.TraceType type)
         {
-            return tree.Nodes.Cast<TreeNode>().SelectMany(g => g.Nodes.Cast<DirectoryTreeNode>()).Single(n => n.cz() == type);
+            return tree.Nodes.Cast<TreeNode>().SelectMany(g => g.Nodes.Cast<DirectoryTreeNode>()).Single(n => n.TraceType == type);
         }
 
         [Fact]
@@ -63,10 +63,10 @@ namespace Tests
                 TreeView tree = Ui.Find<TreeView>(panel, "treeViewAdvTraces");
                 Ui.Join(panel, "scanThread", true);
                 DirectoryTreeNode run = Trace(tree, TraceCleaner.TraceType.RunHistory);
-                Assert.Equal(new[] { "a", "b" }, run.Nodes.Cast<DirectoryTreeNode>().Select(n => n.Lf5kU0grZ()).OrderBy(n => n));
+                Assert.Equal(new[] { "a", "b" }, run.Nodes.Cast<DirectoryTreeNode>().Select(n => n.ValueName).OrderBy(n => n));
                 Assert.Equal("\"运行\"历史记录[文件数:2]", run.Text);
                 DirectoryTreeNode recent = Trace(tree, TraceCleaner.TraceType.RecentDocuments);
-                Assert.Equal(Path.Combine(Recent, "report.doc.lnk"), ((DirectoryTreeNode)recent.Nodes[0]).smBn038Gu());
+                Assert.Equal(Path.Combine(Recent, "report.doc.lnk"), ((DirectoryTreeNode)recent.Nodes[0]).FilePath);
                 Assert.Single(recent.Nodes);
                 Assert.Equal("回收站[文件数:1 (大小:5 B)]", Trace(tree, TraceCleaner.TraceType.RecycleBin).Text);
                 Assert.False(Trace(tree, TraceCleaner.TraceType.IEQuick).Checked);
@@ -97,7 +97,7 @@ namespace Tests
                 Label info = Ui.Find<Label>(panel, "lblInfo");
                 Ui.Join(panel, "scanThread", true);
                 // Gone through the scan's own key: Mono's registry caches a key's values per key object.
-                Trace(Ui.Find<TreeView>(panel, "treeViewAdvTraces"), TraceCleaner.TraceType.RunHistory).gXTgPoycD().DeleteValue("a");
+                Trace(Ui.Find<TreeView>(panel, "treeViewAdvTraces"), TraceCleaner.TraceType.RunHistory).RegistryKey.DeleteValue("a");
                 Ui.Find<Button>(panel, "btnClean").PerformClick();
                 Ui.Join(panel, "cleanThread", true);
                 Assert.Equal("清理完成，共清理 3 条痕迹", info.Text);

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Text;
 using Common;
 using Microsoft.Win32;
-using a;
+using RubCleaner;
 
 namespace RegScanner
 {

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.IO;
 
 using System.Threading;
-using a;
 
 namespace RubCleaner
 {

@@ -9,7 +9,6 @@ using System.Xml;
 using Common;
 using LanLib;
 using SSCO.Core;
-using a;
 
 namespace RubCleaner.UI
 {

@@ -9,7 +9,6 @@ using SSCO.ControlAdv;
 using LanLib;
 using Common;
 using App.Paths;
-using a;
 
 using RegScanner;
 
@@ -439,8 +438,8 @@ namespace RubCleaner.UI
 			string n = st.ToString();
 			node.Name = n;
 			node.Text = GetStringLanText(n);
-			node.ClickedLinkLabel(node.Text);
-			node.NewNodeType(st);
+			node.Caption = node.Text;
+			node.SectionType = st;
 			this.treeView1.Nodes.Add(node);
 		}
 
@@ -562,7 +561,7 @@ namespace RubCleaner.UI
 
 			foreach (DirectoryTreeNode node in this.treeView1.Nodes)
 			{
-				if (node.NodeType() == Scanner.ScannerSectionType.Uninstall)
+				if (node.SectionType == Scanner.ScannerSectionType.Uninstall)
 					node.Checked = false;
 			}
 		}
@@ -656,11 +655,11 @@ namespace RubCleaner.UI
 						if (!node.Checked)
 							continue;
 						listregClean1.Add(
-							node.DoNodeSearchName(),
-							node.NodeKeyHandlerSize(),
-							node.NodeFullName(),
-							node.NodeSpecialLine(),
-							node.NodeSpecialName());
+							node.Action,
+							node.KeyPath,
+							node.ValueName,
+							node.Value,
+							node.Description);
 						num++;
 					}
 				}
@@ -670,7 +669,7 @@ namespace RubCleaner.UI
 				if (n.Nodes.Count > 0)
 				{
 					Invoke(new MethodInvoker(n.Nodes.Clear));
-					Invoke((MethodInvoker)delegate { n.Text = n.HandlerSetForText(); });
+					Invoke((MethodInvoker)delegate { n.Text = n.Caption; });
 				}
 			}
 
@@ -823,7 +822,7 @@ namespace RubCleaner.UI
 			foreach (DirectoryTreeNode node in this.treeView1.Nodes)
 			{
 				node.Collapse();
-				node.Text = node.HandlerSetForText();
+				node.Text = node.Caption;
 				node.Nodes.Clear();
 			}
 		}
@@ -855,7 +854,7 @@ namespace RubCleaner.UI
 				// set before Start.
 				currentSectionNode = node;
 
-				mScanner.Start(node.NodeType(), node);
+				mScanner.Start(node.SectionType, node);
 				Invoke((MethodInvoker)delegate { node.ForeColor = Color.Black; });
 			}
 			m_ScannerState = ScanState.Finished;
@@ -893,11 +892,11 @@ namespace RubCleaner.UI
 
 			DirectoryTreeNode node = new DirectoryTreeNode();
 			node.Checked = true;
-			node.NodeKeyHandlerSearch(ActionField);
-			node.NodeKeyHandlerSize(KeyInfo);
-			node.NodeKeyHandlerFullName(ValueName);
-			node.NodeKeyHandlerSpecialLine(Value);
-			node.NodeKeyHandlerSpecialName(StringDesc);
+			node.Action = ActionField;
+			node.KeyPath = KeyInfo;
+			node.ValueName = ValueName;
+			node.Value = Value;
+			node.Description = StringDesc;
 
 			node.ContextMenuStrip = this.cmsRegistryScanner;
 			// A description is shown on a second line only when it is non-empty.
@@ -907,7 +906,7 @@ namespace RubCleaner.UI
 			currentSectionNode.Nodes.Add(node);
 			// The section caption is its base text plus the count, formatted with the template
 			// loaded in InitControlLan.
-			currentSectionNode.Text = currentSectionNode.HandlerSetForText() + string.Format(cScannerStateMessage, (object)sc.GetItemNum);
+			currentSectionNode.Text = currentSectionNode.Caption + string.Format(cScannerStateMessage, (object)sc.GetItemNum);
 		}
 
 		private void mScanner_onStartNewSection(string l)

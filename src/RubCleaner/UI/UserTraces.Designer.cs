@@ -1,6 +1,5 @@
 #pragma warning disable 1591
 using System.Threading;
-using a;
 
 namespace RubCleaner.UI
 {

@@ -7,7 +7,6 @@ using Microsoft.Win32;
 using Common;
 using LanLib;
 using SSCO.Core;
-using a;
 
 namespace RubCleaner
 {
@@ -86,7 +85,7 @@ namespace RubCleaner
 						{
 							this.scanState = UserTraces.ScanState.Ready;
 							this.currentNode = traceNode;
-							this.traceCleaner.ComputeRubbish(traceNode.cz());
+							this.traceCleaner.ComputeRubbish(traceNode.TraceType);
 						}
 					}
 				}
@@ -136,9 +135,9 @@ namespace RubCleaner
 						{
 							traceNode.Nodes.Clear();
 						}
-						if (!traceNode.Text.Equals(traceNode.cw()))
+						if (!traceNode.Text.Equals(traceNode.Caption))
 						{
-							traceNode.Text = traceNode.cw();
+							traceNode.Text = traceNode.Caption;
 						}
 					}
 				}
@@ -150,18 +149,18 @@ namespace RubCleaner
 				// for IEQuick. Any other type leaves the text as it was.
 				if (this.traceCleaner.GetCurTraceType == SSCO.Core.TraceCleaner.TraceType.IE9_History || this.traceCleaner.GetCurTraceType == SSCO.Core.TraceCleaner.TraceType.IE9_Index || this.traceCleaner.GetCurTraceType == SSCO.Core.TraceCleaner.TraceType.RunHistory || this.traceCleaner.GetCurTraceType == SSCO.Core.TraceCleaner.TraceType.RegLocation || this.traceCleaner.GetCurTraceType == SSCO.Core.TraceCleaner.TraceType.OfficeONLT1 || this.traceCleaner.GetCurTraceType == SSCO.Core.TraceCleaner.TraceType.OfficeInstallCache)
 				{
-					this.currentNode.Text = this.currentNode.cw() + "[文件数:" + this.traceCleaner.GetFileNumCur.ToString() + GetStringLanText("]");
+					this.currentNode.Text = this.currentNode.Caption + "[文件数:" + this.traceCleaner.GetFileNumCur.ToString() + GetStringLanText("]");
 				}
 				else if (this.traceCleaner.GetCurTraceType == SSCO.Core.TraceCleaner.TraceType.IE9_Cache || this.traceCleaner.GetCurTraceType == SSCO.Core.TraceCleaner.TraceType.HotKeysA3d || this.traceCleaner.GetCurTraceType == SSCO.Core.TraceCleaner.TraceType.RecentDocuments || this.traceCleaner.GetCurTraceType == SSCO.Core.TraceCleaner.TraceType.RecycleBin || this.traceCleaner.GetCurTraceType == SSCO.Core.TraceCleaner.TraceType.WPSEcCloudBackup || this.traceCleaner.GetCurTraceType == SSCO.Core.TraceCleaner.TraceType.WPSEcIconCache || this.traceCleaner.GetCurTraceType == SSCO.Core.TraceCleaner.TraceType.OfficeONLT2 || this.traceCleaner.GetCurTraceType == SSCO.Core.TraceCleaner.TraceType.WPSEcStatisticsCache || this.traceCleaner.GetCurTraceType == SSCO.Core.TraceCleaner.TraceType.WPSEcSuryInfoCache || this.traceCleaner.GetCurTraceType == SSCO.Core.TraceCleaner.TraceType.WPSEcTmepCommoncloud)
 				{
-					this.currentNode.Text = this.currentNode.cw() + "[文件数:" + this.traceCleaner.GetFileNumCur.ToString() + GetStringLanText("linefilenum") + CMM.ConvertFileSizeToString(this.traceCleaner.GetFileSizeCur) + ")]";
+					this.currentNode.Text = this.currentNode.Caption + "[文件数:" + this.traceCleaner.GetFileNumCur.ToString() + GetStringLanText("linefilenum") + CMM.ConvertFileSizeToString(this.traceCleaner.GetFileSizeCur) + ")]";
 				}
 				else if (this.traceCleaner.GetCurTraceType == SSCO.Core.TraceCleaner.TraceType.IEQuick)
 				{
 					// IEQuick shows a hint instead of numbers, chosen by whether its file count is
 					// above 0.
 					string str = (this.traceCleaner.GetFileNumCur > 0L) ? GetStringLanText("TipJustClear") : GetStringLanText("TipMayhaveFile");
-					this.currentNode.Text = this.currentNode.cw() + "[" + str + "]";
+					this.currentNode.Text = this.currentNode.Caption + "[" + str + "]";
 				}
 			}
 
@@ -200,17 +199,17 @@ namespace RubCleaner
 						DirectoryTreeNode traceNode = (DirectoryTreeNode)obj2;
 						if (traceNode.Checked)
 						{
-							if (traceNode.cz() == mTraceType)
+							if (traceNode.TraceType == mTraceType)
 							{
 								DirectoryTreeNode regNode = new DirectoryTreeNode(sSubPath);
 								regNode.Collapse();
 								regNode.Checked = true;
-								regNode.Kaqr0NESZ(DirectoryTreeNode.NodeKind.RegKey);
-								regNode.cwmhovRtN(regPath);
-								regNode.cx(sProduct);
+								regNode.Kind = DirectoryTreeNode.NodeKind.RegKey;
+								regNode.RegistryKey = regPath;
+								regNode.ValueName = sProduct;
 								// regPath is stored on the trace node as well as on the child.
 								// CleanTraces closes it through the trace node after deleting.
-								traceNode.cwmhovRtN(regPath);
+								traceNode.RegistryKey = regPath;
 								traceNode.Nodes.Add(regNode);
 								return;
 							}
@@ -233,12 +232,12 @@ namespace RubCleaner
 						DirectoryTreeNode traceNode = (DirectoryTreeNode)obj2;
 						if (traceNode.Checked)
 						{
-							if (traceNode.cz() == mTraceType)
+							if (traceNode.TraceType == mTraceType)
 							{
 								DirectoryTreeNode fileNode = new DirectoryTreeNode(sPathFile);
 								fileNode.Checked = true;
-								fileNode.fyDLCo44Z(sPathFile);
-								fileNode.Kaqr0NESZ(DirectoryTreeNode.NodeKind.FileDirectory);
+								fileNode.FilePath = sPathFile;
+								fileNode.Kind = DirectoryTreeNode.NodeKind.FileDirectory;
 								traceNode.Nodes.Add(fileNode);
 								return;
 							}
@@ -265,19 +264,19 @@ namespace RubCleaner
 						DirectoryTreeNode traceNode = (DirectoryTreeNode)obj2;
 						if (traceNode.Checked)
 						{
-							if (traceNode.ubZ6VLHgr() == DirectoryTreeNode.NodeKind.FileDirectory)
+							if (traceNode.Kind == DirectoryTreeNode.NodeKind.FileDirectory)
 							{
 								this.DeleteFileNodes(traceNode);
 							}
-							else if (traceNode.ubZ6VLHgr() == DirectoryTreeNode.NodeKind.RegKey)
+							else if (traceNode.Kind == DirectoryTreeNode.NodeKind.RegKey)
 							{
 								this.DeleteRegNodes(traceNode);
-								if (traceNode.gXTgPoycD() != null)
+								if (traceNode.RegistryKey != null)
 								{
-									traceNode.gXTgPoycD().Close();
+									traceNode.RegistryKey.Close();
 								}
 							}
-							else if (traceNode.ubZ6VLHgr() == DirectoryTreeNode.NodeKind.Special && traceNode.cz() == SSCO.Core.TraceCleaner.TraceType.RecycleBin)
+							else if (traceNode.Kind == DirectoryTreeNode.NodeKind.Special && traceNode.TraceType == SSCO.Core.TraceCleaner.TraceType.RecycleBin)
 							{
 								// The size is queried before emptying, because afterwards the bin
 								// reads as empty. The second out value is added to cleanedCount,
@@ -330,7 +329,7 @@ namespace RubCleaner
 					{
 						DirectoryTreeNode traceNode = (DirectoryTreeNode)obj2;
 						traceNode.Nodes.Clear();
-						traceNode.Text = traceNode.cw();
+						traceNode.Text = traceNode.Caption;
 					}
 				}
 			}
@@ -344,14 +343,14 @@ namespace RubCleaner
 					{
 						// A failed delete counts in failedCount, not cleanedCount. Either way the
 						// child list is cleared after the loop.
-						if (Common.CMM.DeleteFile(fileNode.smBn038Gu()))
+						if (Common.CMM.DeleteFile(fileNode.FilePath))
 						{
 							this.cleanedCount += 1L;
 						}
 						else
 						{
 							this.failedCount += 1L;
-							base.Invoke(new MethodInvoker(delegate { fileNode.Text = fileNode.cw() + "[清除失败]"; }));
+							base.Invoke(new MethodInvoker(delegate { fileNode.Text = fileNode.Caption + "[清除失败]"; }));
 						}
 					}
 				}
@@ -365,13 +364,13 @@ namespace RubCleaner
 					DirectoryTreeNode regNode = (DirectoryTreeNode)obj;
 					if (regNode.Checked)
 					{
-						RegistryKey registryKey = regNode.gXTgPoycD();
+						RegistryKey registryKey = regNode.RegistryKey;
 						try
 						{
 							// With throwOnMissingValue true, a value already gone throws
 							// ArgumentException. It is caught and reported, and it does not add to
 							// cleanedCount.
-							registryKey.DeleteValue(regNode.Lf5kU0grZ(), true);
+							registryKey.DeleteValue(regNode.ValueName, true);
 							this.cleanedCount += 1L;
 						}
 						catch (Exception ex)
@@ -624,8 +623,8 @@ namespace RubCleaner
 				string text = mTraceTypeBase + "";
 				groupNode.Name = text;
 				groupNode.Text = this.GetStringLanText(text);
-				groupNode.h78vyKuZG(groupNode.Text);
-				groupNode.cy(mTraceTypeBase);
+				groupNode.Caption = groupNode.Text;
+				groupNode.TraceTypeBase = mTraceTypeBase;
 				this.treeViewAdvTraces.Nodes.Add(groupNode);
 			}
 
@@ -634,11 +633,11 @@ namespace RubCleaner
 				DirectoryTreeNode traceNode = null;
 				traceNode = new DirectoryTreeNode();
 				string text = mTraceType + "";
-				traceNode.Kaqr0NESZ(byIcon);
+				traceNode.Kind = byIcon;
 				traceNode.Name = text;
 				traceNode.Text = this.GetStringLanText(text);
-				traceNode.h78vyKuZG(traceNode.Text);
-				traceNode.wA95pKh3p(mTraceType);
+				traceNode.Caption = traceNode.Text;
+				traceNode.TraceType = mTraceType;
 				parentNode.Nodes.Add(traceNode);
 			}
 
@@ -661,7 +660,7 @@ namespace RubCleaner
 				foreach (object obj3 in this.treeViewAdvTraces.Nodes)
 				{
 					DirectoryTreeNode groupNode2 = (DirectoryTreeNode)obj3;
-					if (groupNode2.CoGXcEwXS() == SSCO.Core.TraceCleaner.TraceTypeBase.QuickLaunch)
+					if (groupNode2.TraceTypeBase == SSCO.Core.TraceCleaner.TraceTypeBase.QuickLaunch)
 					{
 						groupNode2.Checked = false;
 						foreach (object obj4 in groupNode2.Nodes)
