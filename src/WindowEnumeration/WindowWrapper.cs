@@ -2,14 +2,13 @@ namespace WindowEnumeration
 {
     using System;
     using System.Collections;
-    using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
     using System.Text;
     using NativeApi;
 
     /// <summary>
-    /// One node of the shell folder tree. The root object is static and shared by every node. Each
-    /// node owns its own handle and bound object.
+    /// One node of the shell folder tree. The desktop folder is static and shared by every node.
+    /// Each node owns its own item-id list and bound folder.
     /// </summary>
     internal class WindowWrapper
     {
@@ -18,91 +17,82 @@ namespace WindowEnumeration
         /// constructor leaves every field at its default.
         /// </summary>
         private static bool initialized;
-        private static NativeMethods.IAccessibleObject rootObject;
+        private static NativeMethods.IShellFolder desktopFolder;
         private string displayName = "";
         private int iconIndex = -1;
-        private NativeMethods.IAccessibleObject accessibleObject = null;
+        private NativeMethods.IShellFolder shellFolder = null;
         private IntPtr handle = IntPtr.Zero;
         private bool isContainer = false;
         private bool hasChildren = false;
         private string path = "";
         private int level = 0;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        static WindowWrapper()
-        {
-            initialized = false;
-            rootObject = null;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public WindowWrapper()
         {
             int num;
-            NativeMethods.NativeHandleInfo info;
+            NativeMethods.SHFILEINFO info;
             // Only the first parameterless instance is filled in. Any later one keeps an empty
             // name, icon -1 and no container flag.
             if (!initialized)
             {
-                num = NativeMethods.Pv0r5DrE9(ref rootObject);
+                num = NativeMethods.SHGetDesktopFolder(ref desktopFolder);
                 if (num != 0)
                 {
                     // A nonzero HRESULT becomes an exception. Because initialized is still false,
                     // the next construction tries again.
                     Marshal.ThrowExceptionForHR(num);
                 }
-                // The returned handle is released with FreeCoTaskMem in the finalizer.
-                num = NativeMethods.q6xLQlTSB(IntPtr.Zero, NativeMethods.CreateFlags.CSIDL_DESKTOP, ref this.handle);
+                // The returned item-id list is released with FreeCoTaskMem in the finalizer.
+                num = NativeMethods.SHGetSpecialFolderLocation(IntPtr.Zero, NativeMethods.CSIDL.CSIDL_DESKTOP, ref this.handle);
                 if (num != 0)
                 {
                     Marshal.ThrowExceptionForHR(num);
                 }
-                info = new NativeMethods.NativeHandleInfo();
-                // With SHGFI_PIDL, the first argument is taken as an item handle rather than a
+                info = new NativeMethods.SHFILEINFO();
+                // With SHGFI_PIDL, the first argument is taken as an item-id list rather than a
                 // path string.
-                NativeMethods.ONVltF40G(this.handle, 0, out info, (uint) Marshal.SizeOf(info), NativeMethods.AccessFlags.SHGFI_SYSICONINDEX | NativeMethods.AccessFlags.SHGFI_DISPLAYNAME | NativeMethods.AccessFlags.SHGFI_PIDL | NativeMethods.AccessFlags.SHGFI_SMALLICON);
-                this.SetDisplayName(info.ONVltF40G);
-                this.SetIconIndex(info.Pv0r5DrE9);
+                NativeMethods.SHGetFileInfo(this.handle, 0, out info, (uint) Marshal.SizeOf(info), NativeMethods.SHGFI.SHGFI_SYSICONINDEX | NativeMethods.SHGFI.SHGFI_DISPLAYNAME | NativeMethods.SHGFI.SHGFI_PIDL | NativeMethods.SHGFI.SHGFI_SMALLICON);
+                this.SetDisplayName(info.szDisplayName);
+                this.SetIconIndex(info.iIcon);
                 // The desktop is marked as a container with subfolders without asking for its
                 // attributes.
                 this.SetIsContainer(true);
                 this.SetHasChildren(true);
-                // ReadText reads from this.handle, so this call must come after the handle is set.
-                this.SetPath(this.ReadText());
-                this.accessibleObject = this.GetRootObject();
+                // ReadPath reads from this.handle, so this call must come after the handle is set.
+                this.SetPath(this.ReadPath());
+                this.shellFolder = this.GetDesktopFolder();
                 // This is set last, so a throw above leaves the static state retryable.
                 initialized = true;
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public WindowWrapper(NativeMethods.IAccessibleObject parentObject, IntPtr childHandle, WindowWrapper parent)
+        public WindowWrapper(NativeMethods.IShellFolder parentFolder, IntPtr childHandle, WindowWrapper parent)
         {
-            NativeMethods.WindowFlags flags;
-            NativeMethods.NativeHandleInfo info;
-            NativeMethods.AccessFlags infoFlags;
+            NativeMethods.SFGAO flags;
+            NativeMethods.SHFILEINFO info;
+            NativeMethods.SHGFI infoFlags;
             uint num;
             if (initialized)
             {
-                this.handle = NativeMethods.vvjQbqB6L(parent.GetHandle(), childHandle);
-                flags = NativeMethods.WindowFlags.SFGAO_FOLDER | NativeMethods.WindowFlags.SFGAO_HASSUBFOLDER;
-                parentObject.jiP69wgCVE(1, out this.handle, out flags);
+                this.handle = NativeMethods.ILCombine(parent.GetHandle(), childHandle);
+                flags = NativeMethods.SFGAO.SFGAO_FOLDER | NativeMethods.SFGAO.SFGAO_HASSUBFOLDER;
+                parentFolder.GetAttributesOf(1, out this.handle, out flags);
                 // Any nonzero masked bit gives true.
-                this.SetIsContainer(Convert.ToBoolean((int) (flags & NativeMethods.WindowFlags.SFGAO_FOLDER)));
-                this.SetHasChildren(Convert.ToBoolean((int) (flags & NativeMethods.WindowFlags.SFGAO_HASSUBFOLDER)));
-                info = new NativeMethods.NativeHandleInfo();
-                infoFlags = NativeMethods.AccessFlags.SHGFI_SYSICONINDEX | NativeMethods.AccessFlags.SHGFI_DISPLAYNAME | NativeMethods.AccessFlags.SHGFI_PIDL | NativeMethods.AccessFlags.SHGFI_SMALLICON;
-                NativeMethods.ONVltF40G(this.handle, 0, out info, (uint) Marshal.SizeOf(info), infoFlags);
-                this.SetDisplayName(info.ONVltF40G);
-                this.SetIconIndex(info.Pv0r5DrE9);
-                this.SetPath(this.ReadText());
-                // Only containers get a bound object. Other nodes keep null, which GetChildren
+                this.SetIsContainer(Convert.ToBoolean((int) (flags & NativeMethods.SFGAO.SFGAO_FOLDER)));
+                this.SetHasChildren(Convert.ToBoolean((int) (flags & NativeMethods.SFGAO.SFGAO_HASSUBFOLDER)));
+                info = new NativeMethods.SHFILEINFO();
+                infoFlags = NativeMethods.SHGFI.SHGFI_SYSICONINDEX | NativeMethods.SHGFI.SHGFI_DISPLAYNAME | NativeMethods.SHGFI.SHGFI_PIDL | NativeMethods.SHGFI.SHGFI_SMALLICON;
+                NativeMethods.SHGetFileInfo(this.handle, 0, out info, (uint) Marshal.SizeOf(info), infoFlags);
+                this.SetDisplayName(info.szDisplayName);
+                this.SetIconIndex(info.iIcon);
+                this.SetPath(this.ReadPath());
+                // Only containers get a bound folder. Other nodes keep null, which GetChildren
                 // never reaches because it returns first.
                 if (this.IsContainer())
                 {
-                    // childHandle is bound through the parent's object, so the parent must itself
+                    // childHandle is bound through the parent's folder, so the parent must itself
                     // be a container.
-                    num = parent.GetAccessibleObject().GDF6tm6n1l(childHandle, IntPtr.Zero, ref NativeMethods.ca, out this.accessibleObject);
+                    num = parent.GetShellFolder().BindToObject(childHandle, IntPtr.Zero, ref NativeMethods.IID_IShellFolder, out this.shellFolder);
                     if (num != 0)
                     {
                         Marshal.ThrowExceptionForHR((int) num);
@@ -111,36 +101,32 @@ namespace WindowEnumeration
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         ~WindowWrapper()
         {
-            // The first node's object is the shared root, which the other nodes still use.
-            if (this.accessibleObject != null && this.accessibleObject != rootObject)
+            // The first node's folder is the shared desktop folder, which the other nodes still use.
+            if (this.shellFolder != null && this.shellFolder != desktopFolder)
             {
-                Marshal.ReleaseComObject(this.accessibleObject);
+                Marshal.ReleaseComObject(this.shellFolder);
             }
             if (!this.handle.Equals(IntPtr.Zero))
             {
-                // The handle must come from the COM task allocator for this call to be valid.
+                // The item-id list must come from the COM task allocator for this call to be valid.
                 Marshal.FreeCoTaskMem(this.handle);
             }
             GC.SuppressFinalize(this);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public string ReadText()
+        public string ReadPath()
         {
             // The buffer holds 256 characters (0x100).
             StringBuilder buffer = new StringBuilder(0x100);
-            NativeMethods.dwYadaijw(this.handle, buffer);
-            string str = buffer.ToString();
-            return str;
+            NativeMethods.SHGetPathFromIDList(this.handle, buffer);
+            return buffer.ToString();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public ArrayList GetChildren()
         {
-            NativeMethods.IChildEnumerator enumerator = null;
+            NativeMethods.IEnumIDList enumerator = null;
             uint num;
             IntPtr ptr = IntPtr.Zero;
             int fetched;
@@ -157,25 +143,25 @@ namespace WindowEnumeration
             {
                 enumerator = null;
                 // SHCONTF_FOLDERS limits the listing to folders; files are never added.
-                num = this.GetAccessibleObject().HRv6p29DUY(IntPtr.Zero, NativeMethods.GuagRruDbyYNM2i6I1.SHCONTF_FOLDERS, out enumerator);
+                num = this.GetShellFolder().EnumObjects(IntPtr.Zero, NativeMethods.SHCONTF.SHCONTF_FOLDERS, out enumerator);
                 if (num != 0)
                 {
                     Marshal.ThrowExceptionForHR((int) num);
                 }
                 ptr = IntPtr.Zero;
                 fetched = 0;
-                enumerator.mep6RJonxx(1, out ptr, out fetched);
+                enumerator.Next(1, out ptr, out fetched);
                 while (!ptr.Equals(IntPtr.Zero) && (fetched == 1))
                 {
                     // The node is built before ptr is freed, because the constructor reads the
                     // pointer.
-                    list.Add(new WindowWrapper(rootObject, ptr, this));
+                    list.Add(new WindowWrapper(desktopFolder, ptr, this));
                     Marshal.FreeCoTaskMem(ptr);
                     // This reset means a fetch that returns nothing ends the loop instead of
                     // reusing the freed pointer.
                     ptr = IntPtr.Zero;
                     fetched = 0;
-                    enumerator.mep6RJonxx(1, out ptr, out fetched);
+                    enumerator.Next(1, out ptr, out fetched);
                 }
                 if (enumerator != null)
                 {
@@ -196,75 +182,60 @@ namespace WindowEnumeration
             return list;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining), SpecialName]
         public string GetDisplayName()
         {
             return this.displayName;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining), SpecialName]
         public void SetDisplayName(string value)
         {
             this.displayName = value;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining), SpecialName]
         public int GetIconIndex() => 
             this.iconIndex;
 
-        [MethodImpl(MethodImplOptions.NoInlining), SpecialName]
         public void SetIconIndex(int value)
         {
             this.iconIndex = value;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining), SpecialName]
-        public NativeMethods.IAccessibleObject GetRootObject() => 
-            rootObject;
+        public NativeMethods.IShellFolder GetDesktopFolder() => 
+            desktopFolder;
 
-        [MethodImpl(MethodImplOptions.NoInlining), SpecialName]
-        public NativeMethods.IAccessibleObject GetAccessibleObject() => 
-            this.accessibleObject;
+        public NativeMethods.IShellFolder GetShellFolder() => 
+            this.shellFolder;
 
-        [MethodImpl(MethodImplOptions.NoInlining), SpecialName]
         public IntPtr GetHandle() => 
             this.handle;
 
-        [MethodImpl(MethodImplOptions.NoInlining), SpecialName]
         public bool IsContainer() => 
             this.isContainer;
 
-        [MethodImpl(MethodImplOptions.NoInlining), SpecialName]
         public void SetIsContainer(bool value)
         {
             this.isContainer = value;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining), SpecialName]
         public bool HasChildren() => 
             this.hasChildren;
 
-        [MethodImpl(MethodImplOptions.NoInlining), SpecialName]
         public void SetHasChildren(bool value)
         {
             this.hasChildren = value;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining), SpecialName]
         public string GetPath() => 
             this.path;
 
-        [MethodImpl(MethodImplOptions.NoInlining), SpecialName]
         public void SetPath(string value)
         {
             this.path = value;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining), SpecialName]
         public int GetLevel() => 
             this.level;
 
-        [MethodImpl(MethodImplOptions.NoInlining), SpecialName]
         public void SetLevel(int value)
         {
             this.level = value;

@@ -17,7 +17,7 @@ namespace NativeApi
     public static class NativeMethods
     {
         [Flags]
-        public enum AccessFlags : uint
+        public enum SHGFI : uint
         {
             SHGFI_SMALLICON = 0x1,
             SHGFI_PIDL = 0x8,
@@ -25,59 +25,58 @@ namespace NativeApi
             SHGFI_SYSICONINDEX = 0x4000
         }
 
-        public enum CreateFlags
+        public enum CSIDL
         {
             CSIDL_DESKTOP = 0
         }
 
-        public enum GuagRruDbyYNM2i6I1
+        public enum SHCONTF
         {
             SHCONTF_FOLDERS = 0x20
         }
 
         [Flags]
-        public enum WindowFlags : uint
+        public enum SFGAO : uint
         {
             SFGAO_FOLDER = 0x20000000,
             SFGAO_HASSUBFOLDER = 0x80000000
         }
 
         [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
-        public struct NativeHandleInfo
+        public struct SHFILEINFO
         {
             public IntPtr hIcon;
-            public int Pv0r5DrE9;
+            public int iIcon;
             public uint dwAttributes;
             [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]
-            public string ONVltF40G;
+            public string szDisplayName;
             [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 80)]
             public string szTypeName;
         }
 
-        /// <summary>IID_IShellFolder.</summary>
-        public static Guid ca = new Guid("000214E6-0000-0000-C000-000000000046");
+        public static Guid IID_IShellFolder = new Guid("000214E6-0000-0000-C000-000000000046");
 
         [ComImport, Guid("000214E6-0000-0000-C000-000000000046"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-        public interface IAccessibleObject
+        public interface IShellFolder
         {
             /// <summary>Enumerates the folder's subfolders.</summary>
             [PreserveSig]
-            uint HRv6p29DUY(IntPtr owner, GuagRruDbyYNM2i6I1 flags, out IChildEnumerator enumerator);
+            uint EnumObjects(IntPtr owner, SHCONTF flags, out IEnumIDList enumerator);
 
             /// <summary>Binds to a subfolder, by its item id relative to this folder.</summary>
             [PreserveSig]
-            uint GDF6tm6n1l(IntPtr pidl, IntPtr bindContext, ref Guid riid, out IAccessibleObject folder);
+            uint BindToObject(IntPtr pidl, IntPtr bindContext, ref Guid riid, out IShellFolder folder);
 
             /// <summary>The attributes of the item whose id list was combined last.</summary>
             [PreserveSig]
-            uint jiP69wgCVE(uint count, out IntPtr item, out WindowFlags attributes);
+            uint GetAttributesOf(uint count, out IntPtr item, out SFGAO attributes);
         }
 
         [ComImport, Guid("000214F2-0000-0000-C000-000000000046"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-        public interface IChildEnumerator
+        public interface IEnumIDList
         {
             [PreserveSig]
-            uint mep6RJonxx(uint count, out IntPtr item, out int fetched);
+            uint Next(uint count, out IntPtr item, out int fetched);
         }
 
         #region shell functions
@@ -96,32 +95,30 @@ namespace NativeApi
         [ThreadStatic]
         private static IntPtr lastCombined;
 
-        /// <summary>SHGetDesktopFolder.</summary>
-        public static int Pv0r5DrE9(ref IAccessibleObject desktop)
+        public static int SHGetDesktopFolder(ref IShellFolder desktop)
         {
-            desktop = (IAccessibleObject)Marshal.GetObjectForIUnknown(ComObjects.NewFolder(Root));
+            desktop = (IShellFolder)Marshal.GetObjectForIUnknown(ComObjects.NewFolder(Root));
             return 0;
         }
 
         /// <summary>SHGetSpecialFolderLocation: the desktop's (empty) item-id list.</summary>
-        public static int q6xLQlTSB(IntPtr owner, CreateFlags folder, ref IntPtr pidl)
+        public static int SHGetSpecialFolderLocation(IntPtr owner, CSIDL folder, ref IntPtr pidl)
         {
             pidl = NewPidl("");
             return 0;
         }
 
         /// <summary>SHGetFileInfo with SHGFI_PIDL: the item's display name and icon index.</summary>
-        public static IntPtr ONVltF40G(IntPtr pidl, uint attributes, out NativeHandleInfo info, uint size, AccessFlags flags)
+        public static IntPtr SHGetFileInfo(IntPtr pidl, uint attributes, out SHFILEINFO info, uint size, SHGFI flags)
         {
             string relative = ReadPidl(pidl);
-            info = new NativeHandleInfo();
-            info.ONVltF40G = relative.Length == 0 ? Path.GetFileName(Root.TrimEnd('/')) : Path.GetFileName(relative);
-            info.Pv0r5DrE9 = 0;
+            info = new SHFILEINFO();
+            info.szDisplayName = relative.Length == 0 ? Path.GetFileName(Root.TrimEnd('/')) : Path.GetFileName(relative);
+            info.iIcon = 0;
             return new IntPtr(1);
         }
 
-        /// <summary>ILCombine.</summary>
-        public static IntPtr vvjQbqB6L(IntPtr parent, IntPtr child)
+        public static IntPtr ILCombine(IntPtr parent, IntPtr child)
         {
             string first = ReadPidl(parent);
             string second = ReadPidl(child);
@@ -129,8 +126,7 @@ namespace NativeApi
             return lastCombined;
         }
 
-        /// <summary>SHGetPathFromIDList.</summary>
-        public static bool dwYadaijw(IntPtr pidl, StringBuilder path)
+        public static bool SHGetPathFromIDList(IntPtr pidl, StringBuilder path)
         {
             string relative = ReadPidl(pidl);
             path.Append(relative.Length == 0 ? Root : Path.Combine(Root, relative));
@@ -252,9 +248,9 @@ namespace NativeApi
             attributes = 0;
             if (Directory.Exists(path))
             {
-                attributes |= (uint)NativeMethods.WindowFlags.SFGAO_FOLDER;
+                attributes |= (uint)NativeMethods.SFGAO.SFGAO_FOLDER;
                 if (SubFolders(path).Length > 0)
-                    attributes |= (uint)NativeMethods.WindowFlags.SFGAO_HASSUBFOLDER;
+                    attributes |= (uint)NativeMethods.SFGAO.SFGAO_HASSUBFOLDER;
             }
             return 0;
         }
