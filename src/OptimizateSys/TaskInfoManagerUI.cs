@@ -276,16 +276,16 @@ namespace OptimizateSys
                     {
                         foreach (FileTarget tki in targets)
                         {
-                            // System and non-system targets differ only in the type text stored
-                            // with the row.
-                            if (tki.IsSystemTarget)
+                            // Disabled and enabled tasks differ only in the type text stored with
+                            // the row.
+                            if (tki.IsDisabled)
                             {
-                                ProduceTaskListView(tki.FilePath, MemoryPatcher.DecryptResourceString(25172));
+                                ProduceTaskListView(tki.TaskName, MemoryPatcher.DecryptResourceString(25172));
 
                             }
                             else
                             {
-                                ProduceTaskListView(tki.FilePath, MemoryPatcher.DecryptResourceString(25194));
+                                ProduceTaskListView(tki.TaskName, MemoryPatcher.DecryptResourceString(25194));
 
                             }
 

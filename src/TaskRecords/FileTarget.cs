@@ -1,13 +1,12 @@
 namespace TaskRecords
 {
     /// <summary>
-    /// A scheduled task as the task list reads it: its path or name, and a flag (for the Task
-    /// Scheduler's tasks: whether the task is disabled).
+    /// A scheduled task as the task list reads it: its name, and whether it is disabled.
     /// </summary>
     public class FileTarget
     {
-        public string FilePath { get; set; }
+        public string TaskName { get; set; }
 
-        public bool IsSystemTarget { get; set; }
+        public bool IsDisabled { get; set; }
     }
 }

@@ -1,12 +1,10 @@
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using Common;
 
 namespace App.Scheduling
 {
     internal class ScheduledTaskManager
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal List<TaskRecords.FileTarget> ListTasks()
         {
             List<TaskRecords.FileTarget> result;
@@ -24,19 +22,16 @@ namespace App.Scheduling
                 try
                 {
                     // Flag 1 is TASK_ENUM_HIDDEN, so hidden tasks are listed too.
-                    TaskScheduler.IRegisteredTaskCollection task_c = tf.GetTasks(1);
-                    if (task_c.Count > 0)
+                    TaskScheduler.IRegisteredTaskCollection tasks = tf.GetTasks(1);
+                    if (tasks.Count > 0)
                     {
                         list = new List<TaskRecords.FileTarget>();
-                        foreach (object o in task_c)
+                        foreach (TaskScheduler.IRegisteredTask task in tasks)
                         {
-                            TaskScheduler.IRegisteredTask task = (TaskScheduler.IRegisteredTask)o;
-                            TaskRecords.FileTarget folder = new TaskRecords.FileTarget();
-                            folder.FilePath = task.Name;
-                            // IsSystemTarget carries whether the task is disabled, not whether it
-                            // belongs to the system.
-                            folder.IsSystemTarget = (task.State == TaskScheduler._TASK_STATE.TASK_STATE_DISABLED);
-                            list.Add(folder);
+                            TaskRecords.FileTarget target = new TaskRecords.FileTarget();
+                            target.TaskName = task.Name;
+                            target.IsDisabled = (task.State == TaskScheduler._TASK_STATE.TASK_STATE_DISABLED);
+                            list.Add(target);
                         }
                     }
                 }
@@ -50,7 +45,6 @@ namespace App.Scheduling
             return result;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal bool SetTaskEnabled(string taskname, bool enable)
         {
             bool result = false;
