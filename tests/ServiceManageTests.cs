@@ -77,7 +77,7 @@ namespace Tests
                 // did at the hidden column names, from firing.)
                 Ui.Find<Button>(panel, "btnRefrsh").PerformClick();
                 Assert.NotSame(table, Field<DataTable>(panel, "dt"));
-                Delegate selected = Field<Delegate>(Ui.Find<ListViewAdvServiceA>(panel, "list1"), "SelectedItemEvent");
+                Delegate selected = Field<Delegate>(Ui.Find<ListViewAdvServiceA>(panel, "list1"), "SelectedItem");
                 Assert.Single(selected.GetInvocationList());
             }
         }

@@ -9,13 +9,11 @@ namespace OptimizateSys
     using System.Data;
     using System.Diagnostics;
     using System.Drawing;
-    using System.Runtime.CompilerServices;
     using System.ServiceProcess;
     using System.Windows.Forms;
 
     public partial class ListViewAdvServiceA : SSCO.ControlAdv.UserControl
     {
-        private SelectedItemDelegate SelectedItemEvent;
         private PictureBox PictureBoxServiceIcon;
         private Label LabelServiceName;
         private Label LabelDescriptionE;
@@ -29,29 +27,15 @@ namespace OptimizateSys
         private ToolTip ToolTip1;
         private Panel PanelMain;
         private Common.ControlPosAdjustor ControlPosAdjustor;
-        private bool IsRunThingButtonEnter;
+        private bool isLinkEnabled;
         private Color BdColorWhite = Color.Empty;
-        private DataRowView DataRow1;
+        private DataRowView rowView;
         private int iIndex;
         private string sServiceName;
         private IContainer components;
 
-        public event SelectedItemDelegate SelectedItem
-        {
-            // Synchronized locks on this instance while the delegate list is combined or removed.
-            [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
-            add
-            {
-                this.SelectedItemEvent = (SelectedItemDelegate) Delegate.Combine(this.SelectedItemEvent, value);
-            }
-            [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
-            remove
-            {
-                this.SelectedItemEvent = (SelectedItemDelegate) Delegate.Remove(this.SelectedItemEvent, value);
-            }
-        }
+        public event SelectedItemDelegate SelectedItem;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public ListViewAdvServiceA()
         {
             this.InitializeComponent();
@@ -73,18 +57,16 @@ namespace OptimizateSys
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private void ButtonImgAdvServiceEnter(object sender, EventArgs e)
+        private void LabelDescriptionDClick(object sender, EventArgs e)
         {
             // Enabled only by SetServiceInfo when the row's flag is "True". Builds the lookup
             // target around the displayed service name.
-            if (this.IsRunThingButtonEnter)
+            if (this.isLinkEnabled)
             {
                 Process.Start(MemoryAccess.MemoryPatcher.DecryptResourceString(7122) + this.LabelServiceName.Text + MemoryAccess.MemoryPatcher.DecryptResourceString(7206));
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnLoad(EventArgs e)
         {
             // BdColorWhite stays Color.Empty until load, so it is assigned here before the
@@ -108,18 +90,17 @@ namespace OptimizateSys
             this.PanelMain.MouseLeave += new EventHandler(this.ResetColor);
             base.DoubleClick += new EventHandler(this.OpenServicePath);
             this.LabelDescriptionE.DoubleClick += new EventHandler(this.OpenServicePath);
-            base.MouseClick += new MouseEventHandler(this.InvokeSelectedItemEvent);
-            this.LabelDescriptionE.MouseClick += new MouseEventHandler(this.InvokeSelectedItemEvent);
+            base.MouseClick += new MouseEventHandler(this.OnItemMouseClick);
+            this.LabelDescriptionE.MouseClick += new MouseEventHandler(this.OnItemMouseClick);
             this.ControlPosAdjustor = new Common.ControlPosAdjustor();
             this.ControlPosAdjustor.AddControlRight(this.ButtonImgAdvServiceStatus, null, 10);
             this.ControlPosAdjustor.ReSet();
-            this.LabelDescriptionD.Click += new EventHandler(this.ButtonImgAdvServiceEnter);
+            this.LabelDescriptionD.Click += new EventHandler(this.LabelDescriptionDClick);
             this.BackColor = this.BdColorWhite;
             this.PanelMain.BackColor = this.BdColorWhite;
             base.OnLoad(e);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ResetColor(object sender, EventArgs e)
         {
             this.BackColor = Color.White;
@@ -132,7 +113,6 @@ namespace OptimizateSys
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetColor(object sender, EventArgs e)
         {
             this.Focus();
@@ -147,24 +127,21 @@ namespace OptimizateSys
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OpenServicePath(object sender, EventArgs e)
         {
             // Opens the location of the path held in the bound row. It needs SetServiceInfo to
-            // have set DataRow1 first.
-            CMM.SelectFile(this.DataRow1[MemoryAccess.MemoryPatcher.DecryptResourceString(7254)].ToString());
+            // have set rowView first.
+            CMM.SelectFile(this.rowView[MemoryAccess.MemoryPatcher.DecryptResourceString(7254)].ToString());
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetButtonVisible(bool bVisible)
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private void SetForeColor(bool bVisible)
+        private void SetForeColor(bool enabled)
         {
             Color c = Color.FromArgb(0x36, 0xa5, 0xd1);
-            if (!bVisible)
+            if (!enabled)
             {
                 c = Color.DarkGray;
             }
@@ -174,7 +151,6 @@ namespace OptimizateSys
             this.LabelServiceName.ForeColor = c;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetBackColor()
         {
             // Alternates row shading by index: 0 white, 1 tinted, 2 white, and so on.
@@ -188,8 +164,7 @@ namespace OptimizateSys
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private void InvokeSelectedItemEvent(object sender, MouseEventArgs e)
+        private void OnItemMouseClick(object sender, MouseEventArgs e)
         {
         }
 
@@ -197,31 +172,30 @@ namespace OptimizateSys
         /// Binds this row to a data row and icon. It must be called after load because GetLanText
         /// depends on ControlPosAdjustor.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal void SetServiceInfo(DataRowView e, Image IImageAdv1)
+        internal void SetServiceInfo(DataRowView row, Image icon)
         {
             this.ButtonImgAdvServiceStatus.Visible = true;
             this.PictureBoxServiceIcon.Visible = true;
-            this.DataRow1 = e;
-            this.PictureBoxServiceIcon.Image = IImageAdv1;
-            this.LabelServiceName.Text = e[MemoryAccess.MemoryPatcher.DecryptResourceString(7282)].ToString();
-            this.LabelDescriptionE.Text = e[MemoryAccess.MemoryPatcher.DecryptResourceString(7308)].ToString();
-            string str = e[MemoryAccess.MemoryPatcher.DecryptResourceString(7334)].ToString();
-            this.LabelStatus.Text = this.GetLanText(str);
-            this.LabelDescriptionD.Text = this.GetLanText(e[MemoryAccess.MemoryPatcher.DecryptResourceString(7364)].ToString());
-            this.IsRunThingButtonEnter = false;
+            this.rowView = row;
+            this.PictureBoxServiceIcon.Image = icon;
+            this.LabelServiceName.Text = row[MemoryAccess.MemoryPatcher.DecryptResourceString(7282)].ToString();
+            this.LabelDescriptionE.Text = row[MemoryAccess.MemoryPatcher.DecryptResourceString(7308)].ToString();
+            string status = row[MemoryAccess.MemoryPatcher.DecryptResourceString(7334)].ToString();
+            this.LabelStatus.Text = this.GetLanText(status);
+            this.LabelDescriptionD.Text = this.GetLanText(row[MemoryAccess.MemoryPatcher.DecryptResourceString(7364)].ToString());
+            this.isLinkEnabled = false;
             this.LabelDescriptionD.Cursor = Cursors.Default;
             // Boolean.ToString yields "True". Any other value, including DBNull, leaves the lookup
             // link disabled.
-            if (e[MemoryAccess.MemoryPatcher.DecryptResourceString(7380)].ToString().Equals("True"))
+            if (row[MemoryAccess.MemoryPatcher.DecryptResourceString(7380)].ToString().Equals("True"))
             {
                 this.LabelDescriptionD.Cursor = Cursors.Hand;
-                this.IsRunThingButtonEnter = true;
+                this.isLinkEnabled = true;
             }
-            this.ButtonImgAdvServiceStatus.Tag = str;
+            this.ButtonImgAdvServiceStatus.Tag = status;
             // Only the exact status "Running" offers the stop caption. Every other status offers
             // start.
-            if (str.Equals("Running"))
+            if (status.Equals("Running"))
             {
                 this.ButtonImgAdvServiceStatus.Text = this.GetLanText("OptimizateSys_ListViewAdvServiceA_ButtonImgAdvServiceStatus_Text");
                 this.SetForeColor(false);
@@ -237,13 +211,10 @@ namespace OptimizateSys
 
         public int ItemIndex
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                int num = this.iIndex;
-                return num;
+                return this.iIndex;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.iIndex = value;
@@ -252,38 +223,34 @@ namespace OptimizateSys
 
         public string ServiceName
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                string str = this.sServiceName;
-                return str;
+                return this.sServiceName;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.sServiceName = value;
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private void TagColor(object sender, CancelEventArgs e)
+        private void ContextMenuOpening(object sender, CancelEventArgs e)
         {
-            string str = this.DataRow1[MemoryAccess.MemoryPatcher.DecryptResourceString(7492)].ToString();
+            string startType = this.rowView[MemoryAccess.MemoryPatcher.DecryptResourceString(7492)].ToString();
             // Maps the row's startup value to a single check mark. For any value other than 2, 3
             // or 4, the check marks keep whatever state they had from the last opening.
-            if (str.Equals("2"))
+            if (startType.Equals("2"))
             {
                 this.MenuItemTimer.Checked = true;
                 this.MenuItemManual.Checked = false;
                 this.MenuItemDiable.Checked = false;
             }
-            else if (str.Equals("3"))
+            else if (startType.Equals("3"))
             {
                 this.MenuItemTimer.Checked = false;
                 this.MenuItemManual.Checked = true;
                 this.MenuItemDiable.Checked = false;
             }
-            else if (str.Equals("4"))
+            else if (startType.Equals("4"))
             {
                 this.MenuItemTimer.Checked = false;
                 this.MenuItemManual.Checked = false;
@@ -295,64 +262,62 @@ namespace OptimizateSys
             this.MenuItemDiable.Text = this.GetLanText("OptimizateSys_ListViewAdvServiceA_ContextMenuStrip1_MenuItemDiable_Text");
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ContextMenuClicked(object sender, ToolStripItemClickedEventArgs e)
         {
-            if ((e.ClickedItem is ToolStripMenuItem))
+            if (e.ClickedItem is ToolStripMenuItem)
             {
                 // The menu is hidden and pending messages are pumped so it is gone from the screen
                 // before the registry write or service call runs on the UI thread.
                 this.ContextMenuStrip1.Hide();
                 Application.DoEvents();
-                string str = e.ClickedItem.Tag.ToString();
-                if (str.Equals("Timer"))
+                string itemTag = e.ClickedItem.Tag.ToString();
+                if (itemTag.Equals("Timer"))
                 {
                     // The row is updated only when the registry write reports success, so the
                     // shown startup type follows the registry.
                     if (this.ModifyRegedit(2))
                     {
-                        this.DataRow1[MemoryAccess.MemoryPatcher.DecryptResourceString(7734)] = 2;
+                        this.rowView[MemoryAccess.MemoryPatcher.DecryptResourceString(7734)] = 2;
                         // EndEdit commits the change so views bound to this row see it.
-                        this.DataRow1.EndEdit();
+                        this.rowView.EndEdit();
                     }
                 }
-                else if (str.Equals("Manual"))
+                else if (itemTag.Equals("Manual"))
                 {
                     if (this.ModifyRegedit(3))
                     {
-                        this.DataRow1[MemoryAccess.MemoryPatcher.DecryptResourceString(7778)] = 3;
-                        this.DataRow1.EndEdit();
+                        this.rowView[MemoryAccess.MemoryPatcher.DecryptResourceString(7778)] = 3;
+                        this.rowView.EndEdit();
                     }
                 }
-                else if (str.Equals("Diable"))
+                else if (itemTag.Equals("Diable"))
                 {
                     if (this.ModifyRegedit(4))
                     {
-                        this.DataRow1[MemoryAccess.MemoryPatcher.DecryptResourceString(7826)] = 4;
-                        this.DataRow1.EndEdit();
+                        this.rowView[MemoryAccess.MemoryPatcher.DecryptResourceString(7826)] = 4;
+                        this.rowView.EndEdit();
                     }
                 }
-                else if (str.Equals("Start"))
+                else if (itemTag.Equals("Start"))
                 {
                     this.StartService();
                 }
-                else if (str.Equals("Stop"))
+                else if (itemTag.Equals("Stop"))
                 {
                     this.StopService();
                 }
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool ModifyRegedit(int iValue)
         {
-            bool flag = false;
+            bool result = false;
             try
             {
-                string str = @"SYSTEM\CurrentControlSet\Services\" + this.DataRow1[MemoryAccess.MemoryPatcher.DecryptResourceString(7962)].ToString();
+                string regPath = @"SYSTEM\CurrentControlSet\Services\" + this.rowView[MemoryAccess.MemoryPatcher.DecryptResourceString(7962)].ToString();
                 // Start under the service key is the Windows startup type: 2 automatic, 3 manual,
                 // 4 disabled. A write under HKEY_LOCAL_MACHINE needs administrator rights.
-                flag = OperateReg.SetValue(OperateReg.RegType.HKEY_LOCAL_MACHINE, str, "Start", RegistryValueKind.DWord, iValue);
+                result = OperateReg.SetValue(OperateReg.RegType.HKEY_LOCAL_MACHINE, regPath, "Start", RegistryValueKind.DWord, iValue);
             }
             catch (Exception exception)
             {
@@ -360,33 +325,32 @@ namespace OptimizateSys
                 // leave the row untouched.
                 ExceptionAdv.SetException(exception, this.FindForm());
             }
-            return flag;
+            return result;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void StartService()
         {
-            string str = this.DataRow1[MemoryAccess.MemoryPatcher.DecryptResourceString(8002)].ToString();
+            string serviceName = this.rowView[MemoryAccess.MemoryPatcher.DecryptResourceString(8002)].ToString();
             ServiceController[] services = ServiceController.GetServices();
             foreach (ServiceController controller in services)
             {
-                if (controller.ServiceName.Equals(str, StringComparison.CurrentCultureIgnoreCase))
+                if (controller.ServiceName.Equals(serviceName, StringComparison.CurrentCultureIgnoreCase))
                 {
                     try
                     {
                         // ServiceController.Start only requests the start and does not wait. If it
                         // throws, the row and labels after it keep their previous values.
                         controller.Start();
-                        this.DataRow1[MemoryAccess.MemoryPatcher.DecryptResourceString(8028)] = "Running";
-                        this.DataRow1.EndEdit();
+                        this.rowView[MemoryAccess.MemoryPatcher.DecryptResourceString(8028)] = "Running";
+                        this.rowView.EndEdit();
                         this.LabelStatus.Text = this.GetLanText("OptimizateSys_ListViewAdvServiceA_ButtonImgAdvStop_Text");
                         this.ButtonImgAdvServiceStatus.Tag = "Running";
                         this.ButtonImgAdvServiceStatus.Text = this.GetLanText("OptimizateSys_ListViewAdvServiceA_ButtonImgAdvServiceStatus_Text");
                         this.SetForeColor(false);
                     }
-                    catch (Exception exception1)
+                    catch (Exception exception)
                     {
-                        ExceptionAdv.SetException(exception1, this.FindForm());
+                        ExceptionAdv.SetException(exception, this.FindForm());
                     }
                     // The search ends at the first case-insensitive name match, whether or not the
                     // call succeeded. If no service matches, nothing happens.
@@ -399,28 +363,27 @@ namespace OptimizateSys
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void StopService()
         {
-            string str = this.DataRow1[MemoryAccess.MemoryPatcher.DecryptResourceString(8124)].ToString();
+            string serviceName = this.rowView[MemoryAccess.MemoryPatcher.DecryptResourceString(8124)].ToString();
             ServiceController[] services = ServiceController.GetServices();
             foreach (ServiceController controller in services)
             {
-                if (controller.ServiceName.Equals(str, StringComparison.CurrentCultureIgnoreCase))
+                if (controller.ServiceName.Equals(serviceName, StringComparison.CurrentCultureIgnoreCase))
                 {
                     try
                     {
                         controller.Stop();
-                        this.DataRow1[MemoryAccess.MemoryPatcher.DecryptResourceString(8150)] = "Stopped";
-                        this.DataRow1.EndEdit();
+                        this.rowView[MemoryAccess.MemoryPatcher.DecryptResourceString(8150)] = "Stopped";
+                        this.rowView.EndEdit();
                         this.LabelStatus.Text = this.GetLanText("OptimizateSys_ListViewAdvServiceA_ButtonImgAdvStart_Text");
                         this.ButtonImgAdvServiceStatus.Tag = "Stopped";
                         this.ButtonImgAdvServiceStatus.Text = this.GetLanText("OptimizateSys_ListViewAdvServiceA_ButtonImgAdvStart_Text");
                         this.SetForeColor(true);
                     }
-                    catch (Exception exception1)
+                    catch (Exception exception)
                     {
-                        ExceptionAdv.SetException(exception1, this.FindForm());
+                        ExceptionAdv.SetException(exception, this.FindForm());
                     }
                     break;
                 }
@@ -431,26 +394,24 @@ namespace OptimizateSys
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private string GetLanText(string sB)
+        private string GetLanText(string key)
         {
-            string sTestResult = null;
-            Languager.GetLanText(ref sTestResult, "OptimizateSys_ListViewAdvService", sB);
+            string text = null;
+            Languager.GetLanText(ref text, "OptimizateSys_ListViewAdvService", key);
             // ControlPosAdjustor is created only in OnLoad. SetServiceInfo, the context menu and
             // Start/Stop all come through here, so they must run after the control has loaded.
             this.ControlPosAdjustor.ReSet();
-            return sTestResult;
+            return text;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ButtonImgAdvServiceStatusClick(object sender, EventArgs e)
         {
             // Tag holds the raw status string set by SetServiceInfo, StartService or StopService.
             // Only "Stopped" starts the service. Every other state, such as a paused or pending
             // one, issues a stop. The button stays hidden until SetServiceInfo, so Tag is set
             // before it can be clicked.
-            string str = this.ButtonImgAdvServiceStatus.Tag.ToString();
-            if (str.Equals("Stopped"))
+            string state = this.ButtonImgAdvServiceStatus.Tag.ToString();
+            if (state.Equals("Stopped"))
             {
                 this.StartService();
             }
@@ -460,7 +421,6 @@ namespace OptimizateSys
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
             if (disposing && (this.components != null))
@@ -470,7 +430,6 @@ namespace OptimizateSys
             base.Dispose(disposing);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
             this.components = new Container();
@@ -538,13 +497,11 @@ namespace OptimizateSys
             this.LabelStatus.TabIndex = 13;
             this.LabelStatus.Text = "运行状态";
             this.LabelStatus.TextAlign = ContentAlignment.MiddleCenter;
-            ToolStripItemCollection items = this.ContextMenuStrip1.Items;
-            ToolStripItem[] toolStripItems = new ToolStripItem[] { this.MenuItemTimer, this.MenuItemManual, this.MenuItemDiable };
-            items.AddRange(toolStripItems);
+            this.ContextMenuStrip1.Items.AddRange(new ToolStripItem[] { this.MenuItemTimer, this.MenuItemManual, this.MenuItemDiable });
             this.ContextMenuStrip1.Name = "ContextMenuStrip1";
             this.ContextMenuStrip1.Size = new Size(0x87, 70);
             this.ContextMenuStrip1.ItemClicked += new ToolStripItemClickedEventHandler(this.ContextMenuClicked);
-            this.ContextMenuStrip1.Opening += new CancelEventHandler(this.TagColor);
+            this.ContextMenuStrip1.Opening += new CancelEventHandler(this.ContextMenuOpening);
             this.MenuItemTimer.Name = "MenuItemTimer";
             this.MenuItemTimer.Size = new Size(0x86, 0x16);
             this.MenuItemTimer.Tag = "Timer";
