@@ -1,14 +1,12 @@
 namespace SystemInfoInterop
 {
     using System;
-    using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
 
     internal class SystemInfoProvider
     {
         private static SystemInfo cachedInfo;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public SystemInfoProvider()
         {
             // Static field: every new provider re-queries and overwrites the value all instances
@@ -20,13 +18,10 @@ namespace SystemInfoInterop
         [DllImport("kernel32.dll", EntryPoint = "GetSystemInfo")]
         private static extern void GetSystemInfo(ref SystemInfo info);
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public SystemInfo GetCachedInfo()
         {
-            SystemInfo info;
             // Struct copy, so caller edits never touch the cached value.
-            info = cachedInfo;
-            return info;
+            return cachedInfo;
         }
 
         /// <summary>

@@ -5,18 +5,14 @@ namespace OptimizateSys.Properties {
         private static Settings defaultInstance;
         
         public static Settings Default {
-            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
-				Settings settings = defaultInstance;
-				return settings;
+				return defaultInstance;
 			}
         }
 		
-		[global::System.Runtime.CompilerServices.MethodImpl( global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
 		public Settings() {
 		}
         
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		static Settings() {
 		defaultInstance = ((Settings)(global::System.Configuration.SettingsBase.Synchronized(new Settings())));
 		}
