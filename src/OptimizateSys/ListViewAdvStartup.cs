@@ -582,16 +582,16 @@ namespace OptimizateSys
 
                 // OpenSubKey returns null when the key does not exist, so this relies on the key
                 // path being present.
-                RegistryKey key2 = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(Resource.HKEYClasses + regEntryName, true);
-                key2.SetValue(Resource.CmdLine, subRegPath, RegistryValueKind.String);
-                key2.SetValue(Resource.ExecPath, regPath, RegistryValueKind.String);
-                key2.SetValue(Resource.KeyNamePath2, Resource.LESS40464040845355555, RegistryValueKind.String);
+                RegistryKey entryKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(Resource.HKEYClasses + regEntryName, true);
+                entryKey.SetValue(Resource.CmdLine, subRegPath, RegistryValueKind.String);
+                entryKey.SetValue(Resource.ExecPath, regPath, RegistryValueKind.String);
+                entryKey.SetValue(Resource.Source, Resource.UserDefined, RegistryValueKind.String);
 
                 string locationName = GetLocationNameFromApath(subRegPath);
 
-                key2.SetValue(Resource.KeyNamePath3, locationName, RegistryValueKind.String);
-                key2.SetValue(Resource.KeyNamePath1, saveFile, RegistryValueKind.String);
-                key2.Close();
+                entryKey.SetValue(Resource.Location, locationName, RegistryValueKind.String);
+                entryKey.SetValue(Resource.SavedFile, saveFile, RegistryValueKind.String);
+                entryKey.Close();
             }
 
             return true;

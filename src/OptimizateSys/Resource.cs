@@ -115,24 +115,24 @@ namespace OptimizateSys
             get { return manager.GetString("HKEYClasses"); }
         }
 
-        internal static string KeyNamePath1
+        internal static string SavedFile
         {
-            get { return manager.GetString("KeyNamePath1"); }
+            get { return manager.GetString("SavedFile"); }
         }
 
-        internal static string KeyNamePath2
+        internal static string Source
         {
-            get { return manager.GetString("KeyNamePath2"); }
+            get { return manager.GetString("Source"); }
         }
 
-        internal static string KeyNamePath3
+        internal static string Location
         {
-            get { return manager.GetString("KeyNamePath3"); }
+            get { return manager.GetString("Location"); }
         }
 
-        internal static string LESS40464040845355555
+        internal static string UserDefined
         {
-            get { return manager.GetString("LESS40464040845355555"); }
+            get { return manager.GetString("UserDefined"); }
         }
 
         internal static string transToCS
