@@ -59,7 +59,6 @@ namespace RubCleaner
 				this.cleanedCount = 0L;
 				// The node scanned last by an earlier scan is no node of this one.
 				this.currentNode = null;
-				this.traceCleaner = null;
 				this.traceCleaner = new SSCO.Core.TraceCleaner();
 				this.traceCleaner.RecycleReader += new TraceCleaner.RecycleReaderDelegate(this.OnRecycleReader);
 				this.traceCleaner.FoundFile += new TraceCleaner.FoundFileDelegate(this.OnFoundFile);
@@ -69,12 +68,10 @@ namespace RubCleaner
 				// nodes are scanned. Before the next node, the one scanned last gets its counts
 				// written into its text. The controls are changed on the panel's own thread, while
 				// this thread waits.
-				foreach (object obj in this.treeViewAdvTraces.Nodes)
+				foreach (DirectoryTreeNode groupNode in this.treeViewAdvTraces.Nodes)
 				{
-					DirectoryTreeNode groupNode = (DirectoryTreeNode)obj;
-					foreach (object obj2 in groupNode.Nodes)
+					foreach (DirectoryTreeNode traceNode in groupNode.Nodes)
 					{
-						DirectoryTreeNode traceNode = (DirectoryTreeNode)obj2;
 						if (this.currentNode != null)
 						{
 							base.Invoke(new MethodInvoker(this.UpdateCurrentNodeText));
@@ -124,12 +121,10 @@ namespace RubCleaner
 			/// </summary>
 			private void ResetNodes()
 			{
-				foreach (object obj in this.treeViewAdvTraces.Nodes)
+				foreach (DirectoryTreeNode groupNode in this.treeViewAdvTraces.Nodes)
 				{
-					DirectoryTreeNode groupNode = (DirectoryTreeNode)obj;
-					foreach (object obj2 in groupNode.Nodes)
+					foreach (DirectoryTreeNode traceNode in groupNode.Nodes)
 					{
-						DirectoryTreeNode traceNode = (DirectoryTreeNode)obj2;
 						traceNode.Collapse();
 						if (traceNode.Nodes.Count > 0)
 						{
@@ -159,8 +154,8 @@ namespace RubCleaner
 				{
 					// IEQuick shows a hint instead of numbers, chosen by whether its file count is
 					// above 0.
-					string str = (this.traceCleaner.GetFileNumCur > 0L) ? GetStringLanText("TipJustClear") : GetStringLanText("TipMayhaveFile");
-					this.currentNode.Text = this.currentNode.Caption + "[" + str + "]";
+					string hint = (this.traceCleaner.GetFileNumCur > 0L) ? GetStringLanText("TipJustClear") : GetStringLanText("TipMayhaveFile");
+					this.currentNode.Text = this.currentNode.Caption + "[" + hint + "]";
 				}
 			}
 
@@ -191,12 +186,10 @@ namespace RubCleaner
 			/// </summary>
 			private void AddRegNode(RegistryKey regPath, string sProduct, string sSubPath, SSCO.Core.TraceCleaner.TraceType mTraceType)
 			{
-				foreach (object obj in this.treeViewAdvTraces.Nodes)
+				foreach (DirectoryTreeNode groupNode in this.treeViewAdvTraces.Nodes)
 				{
-					DirectoryTreeNode groupNode = (DirectoryTreeNode)obj;
-					foreach (object obj2 in groupNode.Nodes)
+					foreach (DirectoryTreeNode traceNode in groupNode.Nodes)
 					{
-						DirectoryTreeNode traceNode = (DirectoryTreeNode)obj2;
 						if (traceNode.Checked)
 						{
 							if (traceNode.TraceType == mTraceType)
@@ -224,12 +217,10 @@ namespace RubCleaner
 			/// </summary>
 			private void AddFileNode(string sPathFile, SSCO.Core.TraceCleaner.TraceType mTraceType)
 			{
-				foreach (object obj in this.treeViewAdvTraces.Nodes)
+				foreach (DirectoryTreeNode groupNode in this.treeViewAdvTraces.Nodes)
 				{
-					DirectoryTreeNode groupNode = (DirectoryTreeNode)obj;
-					foreach (object obj2 in groupNode.Nodes)
+					foreach (DirectoryTreeNode traceNode in groupNode.Nodes)
 					{
-						DirectoryTreeNode traceNode = (DirectoryTreeNode)obj2;
 						if (traceNode.Checked)
 						{
 							if (traceNode.TraceType == mTraceType)
@@ -256,12 +247,10 @@ namespace RubCleaner
 				// The controls and the tree are changed on the panel's own thread, while this thread
 				// waits; the files and values are deleted here.
 				base.Invoke(new MethodInvoker(this.UpdateControlState));
-				foreach (object obj in this.treeViewAdvTraces.Nodes)
+				foreach (DirectoryTreeNode groupNode in this.treeViewAdvTraces.Nodes)
 				{
-					DirectoryTreeNode groupNode = (DirectoryTreeNode)obj;
-					foreach (object obj2 in groupNode.Nodes)
+					foreach (DirectoryTreeNode traceNode in groupNode.Nodes)
 					{
-						DirectoryTreeNode traceNode = (DirectoryTreeNode)obj2;
 						if (traceNode.Checked)
 						{
 							if (traceNode.Kind == DirectoryTreeNode.NodeKind.FileDirectory)
@@ -279,16 +268,16 @@ namespace RubCleaner
 							else if (traceNode.Kind == DirectoryTreeNode.NodeKind.Special && traceNode.TraceType == SSCO.Core.TraceCleaner.TraceType.RecycleBin)
 							{
 								// The size is queried before emptying, because afterwards the bin
-								// reads as empty. The second out value is added to cleanedCount,
-								// e.g. 12 gives cleanedCount + 12.
+								// reads as empty. The item count is added to cleanedCount, e.g. 12
+								// gives cleanedCount + 12.
 								if (this.recycleBinInfo == null)
 								{
 									this.recycleBinInfo = new RecycleBinInfo();
 								}
-								long num = 0L;
-								long num2 = 0L;
-								this.recycleBinInfo.QuerySizeRecycleBin(ref num, ref num2);
-								this.cleanedCount += num2;
+								long size = 0L;
+								long count = 0L;
+								this.recycleBinInfo.QuerySizeRecycleBin(ref size, ref count);
+								this.cleanedCount += count;
 								this.recycleBinInfo.EmptyRecycleBin();
 							}
 							// Unchecking each processed trace node means a second clean without a
@@ -299,13 +288,11 @@ namespace RubCleaner
 				}
 				// Each group takes the state of its last child, and a group with no children ends
 				// up unchecked.
-				foreach (object obj3 in this.treeViewAdvTraces.Nodes)
+				foreach (DirectoryTreeNode parentNode in this.treeViewAdvTraces.Nodes)
 				{
-					DirectoryTreeNode parentNode = (DirectoryTreeNode)obj3;
 					bool @checked = false;
-					foreach (object obj4 in parentNode.Nodes)
+					foreach (DirectoryTreeNode childNode in parentNode.Nodes)
 					{
-						DirectoryTreeNode childNode = (DirectoryTreeNode)obj4;
 						@checked = childNode.Checked;
 					}
 					base.Invoke(new MethodInvoker(delegate { parentNode.Checked = @checked; }));
@@ -322,12 +309,10 @@ namespace RubCleaner
 			/// </summary>
 			private void ClearResultNodes()
 			{
-				foreach (object obj in this.treeViewAdvTraces.Nodes)
+				foreach (DirectoryTreeNode groupNode in this.treeViewAdvTraces.Nodes)
 				{
-					DirectoryTreeNode groupNode = (DirectoryTreeNode)obj;
-					foreach (object obj2 in groupNode.Nodes)
+					foreach (DirectoryTreeNode traceNode in groupNode.Nodes)
 					{
-						DirectoryTreeNode traceNode = (DirectoryTreeNode)obj2;
 						traceNode.Nodes.Clear();
 						traceNode.Text = traceNode.Caption;
 					}
@@ -336,9 +321,8 @@ namespace RubCleaner
 
 			private void DeleteFileNodes(DirectoryTreeNode traceNode)
 			{
-				foreach (object obj in traceNode.Nodes)
+				foreach (DirectoryTreeNode fileNode in traceNode.Nodes)
 				{
-					DirectoryTreeNode fileNode = (DirectoryTreeNode)obj;
 					if (fileNode.Checked)
 					{
 						// A failed delete counts in failedCount, not cleanedCount. Either way the
@@ -359,9 +343,8 @@ namespace RubCleaner
 
 			private void DeleteRegNodes(DirectoryTreeNode traceNode)
 			{
-				foreach (object obj in traceNode.Nodes)
+				foreach (DirectoryTreeNode regNode in traceNode.Nodes)
 				{
-					DirectoryTreeNode regNode = (DirectoryTreeNode)obj;
 					if (regNode.Checked)
 					{
 						RegistryKey registryKey = regNode.RegistryKey;
@@ -388,9 +371,9 @@ namespace RubCleaner
 			/// </summary>
 			private bool HasCheckedNodes()
 			{
-				foreach (object obj in this.treeViewAdvTraces.Nodes)
+				foreach (DirectoryTreeNode groupNode in this.treeViewAdvTraces.Nodes)
 				{
-					if (((DirectoryTreeNode)obj).Checked)
+					if (groupNode.Checked)
 					{
 						return true;
 					}
@@ -547,16 +530,16 @@ namespace RubCleaner
 					// The lifetime total is kept in the user option "cleantraceclear". A missing
 					// or unparsable value counts as 0, e.g. stored 40 plus 5 cleaned writes 45 and
 					// passes 45 to the event.
-					long num = 0L;
-					long.TryParse(CMM.ReadOptionUser("option", "cleantraceclear"), out num);
-					CMM.WriteOptionUser("option", "cleantraceclear", (num + this.cleanedCount).ToString());
+					long total = 0L;
+					long.TryParse(CMM.ReadOptionUser("option", "cleantraceclear"), out total);
+					CMM.WriteOptionUser("option", "cleantraceclear", (total + this.cleanedCount).ToString());
 					CMM.ShowTip(caption, this.tipText, true, this);
 					if (this.ClearUserTraces != null)
 					{
 						// Copying the event to a local before calling it avoids a race with a
 						// handler being removed in between.
 						UserTraces.ClearUserTracesDeleage clearUserTraces = this.ClearUserTraces;
-						clearUserTraces(num + this.cleanedCount);
+						clearUserTraces(total + this.cleanedCount);
 						return;
 					}
 				}
@@ -587,8 +570,7 @@ namespace RubCleaner
 			/// </summary>
 			private void LoadTraceNodes()
 			{
-				DirectoryTreeNode groupNode = null;
-				groupNode = new DirectoryTreeNode();
+				DirectoryTreeNode groupNode = new DirectoryTreeNode();
 				this.AddBaseNode(groupNode, SSCO.Core.TraceCleaner.TraceTypeBase.IE);
 				this.AddTraceNode(SSCO.Core.TraceCleaner.TraceType.IE9_History, groupNode, DirectoryTreeNode.NodeKind.RegKey);
 				this.AddTraceNode(SSCO.Core.TraceCleaner.TraceType.IE9_Cache, groupNode, DirectoryTreeNode.NodeKind.FileDirectory);
@@ -630,8 +612,7 @@ namespace RubCleaner
 
 			private void AddTraceNode(SSCO.Core.TraceCleaner.TraceType mTraceType, DirectoryTreeNode parentNode, DirectoryTreeNode.NodeKind byIcon)
 			{
-				DirectoryTreeNode traceNode = null;
-				traceNode = new DirectoryTreeNode();
+				DirectoryTreeNode traceNode = new DirectoryTreeNode();
 				string text = mTraceType + "";
 				traceNode.Kind = byIcon;
 				traceNode.Name = text;
@@ -647,26 +628,22 @@ namespace RubCleaner
 			/// </summary>
 			private void SetDefaultChecks()
 			{
-				foreach (object obj in this.treeViewAdvTraces.Nodes)
+				foreach (DirectoryTreeNode groupNode in this.treeViewAdvTraces.Nodes)
 				{
-					DirectoryTreeNode groupNode = (DirectoryTreeNode)obj;
 					groupNode.Checked = true;
-					foreach (object obj2 in groupNode.Nodes)
+					foreach (DirectoryTreeNode traceNode in groupNode.Nodes)
 					{
-						DirectoryTreeNode traceNode = (DirectoryTreeNode)obj2;
 						traceNode.Checked = true;
 					}
 				}
-				foreach (object obj3 in this.treeViewAdvTraces.Nodes)
+				foreach (DirectoryTreeNode groupNode in this.treeViewAdvTraces.Nodes)
 				{
-					DirectoryTreeNode groupNode2 = (DirectoryTreeNode)obj3;
-					if (groupNode2.TraceTypeBase == SSCO.Core.TraceCleaner.TraceTypeBase.QuickLaunch)
+					if (groupNode.TraceTypeBase == SSCO.Core.TraceCleaner.TraceTypeBase.QuickLaunch)
 					{
-						groupNode2.Checked = false;
-						foreach (object obj4 in groupNode2.Nodes)
+						groupNode.Checked = false;
+						foreach (DirectoryTreeNode traceNode in groupNode.Nodes)
 						{
-							DirectoryTreeNode traceNode2 = (DirectoryTreeNode)obj4;
-							traceNode2.Checked = false;
+							traceNode.Checked = false;
 						}
 					}
 				}
@@ -674,13 +651,11 @@ namespace RubCleaner
 
 			private void btnSelectAll_Click(object sender, EventArgs e)
 			{
-				foreach (object obj in this.treeViewAdvTraces.Nodes)
+				foreach (DirectoryTreeNode groupNode in this.treeViewAdvTraces.Nodes)
 				{
-					DirectoryTreeNode groupNode = (DirectoryTreeNode)obj;
 					groupNode.Checked = true;
-					foreach (object obj2 in groupNode.Nodes)
+					foreach (DirectoryTreeNode traceNode in groupNode.Nodes)
 					{
-						DirectoryTreeNode traceNode = (DirectoryTreeNode)obj2;
 						traceNode.Checked = true;
 					}
 				}
@@ -688,13 +663,11 @@ namespace RubCleaner
 
 			private void btnCancelSelects_Click(object sender, EventArgs e)
 			{
-				foreach (object obj in this.treeViewAdvTraces.Nodes)
+				foreach (DirectoryTreeNode groupNode in this.treeViewAdvTraces.Nodes)
 				{
-					DirectoryTreeNode groupNode = (DirectoryTreeNode)obj;
 					groupNode.Checked = false;
-					foreach (object obj2 in groupNode.Nodes)
+					foreach (DirectoryTreeNode traceNode in groupNode.Nodes)
 					{
-						DirectoryTreeNode traceNode = (DirectoryTreeNode)obj2;
 						traceNode.Checked = false;
 					}
 				}
