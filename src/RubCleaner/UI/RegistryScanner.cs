@@ -433,8 +433,7 @@ namespace RubCleaner.UI
 
 		private void NewSectionNode(Scanner.ScannerSectionType st)
 		{
-			DirectoryTreeNode node = null;
-			node = new DirectoryTreeNode();
+			DirectoryTreeNode node = new DirectoryTreeNode();
 			string n = st.ToString();
 			node.Name = n;
 			node.Text = GetStringLanText(n);
@@ -648,13 +647,13 @@ namespace RubCleaner.UI
 			{
 				if (n.Checked)
 				{
-					BadRegistryKey listregClean1 = new BadRegistryKey();
-					clearKeys.Add(listregClean1);
+					BadRegistryKey badKey = new BadRegistryKey();
+					clearKeys.Add(badKey);
 					foreach (DirectoryTreeNode node in n.Nodes)
 					{
 						if (!node.Checked)
 							continue;
-						listregClean1.Add(
+						badKey.Add(
 							node.Action,
 							node.KeyPath,
 							node.ValueName,
@@ -781,11 +780,11 @@ namespace RubCleaner.UI
 				{
 					if (cleanFinishedFlag != 1)
 					{
-						string wxwr = null;
-						Languager.GetLanText(ref wxwr, this.Name, "StringTipForScanner2");
-						wxwr = string.Format(wxwr, mScanner.GetItemNumTotal);
-						lblTip.Text = wxwr;
-						CMM.ShowTip(s, wxwr, true, this);
+						string tip = null;
+						Languager.GetLanText(ref tip, this.Name, "StringTipForScanner2");
+						tip = string.Format(tip, mScanner.GetItemNumTotal);
+						lblTip.Text = tip;
+						CMM.ShowTip(s, tip, true, this);
 					}
 					else
 					{
@@ -906,7 +905,7 @@ namespace RubCleaner.UI
 			currentSectionNode.Nodes.Add(node);
 			// The section caption is its base text plus the count, formatted with the template
 			// loaded in InitControlLan.
-			currentSectionNode.Text = currentSectionNode.Caption + string.Format(cScannerStateMessage, (object)sc.GetItemNum);
+			currentSectionNode.Text = currentSectionNode.Caption + string.Format(cScannerStateMessage, sc.GetItemNum);
 		}
 
 		private void mScanner_onStartNewSection(string l)
