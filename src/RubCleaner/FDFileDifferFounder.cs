@@ -96,7 +96,7 @@ namespace RubCleaner
             base.OnLoad(e);
         }
 
-        private void OnLoadTreeTimerTick(object e, EventArgs @as)
+        private void OnLoadTreeTimerTick(object sender, EventArgs e)
         {
             this.timerLoadTree.Stop();
             // Unsubscribing makes the tree load only once, even if the timer is started again
@@ -155,17 +155,17 @@ namespace RubCleaner
             this.comboBoxFileCategory.SelectedIndex = 3;
         }
 
-        private void OnFileCategoryChanged(object e, EventArgs @as)
+        private void OnFileCategoryChanged(object sender, EventArgs e)
         {
             this.listViewExtensions.Items.Clear();
 
             // Each category string is split on ';' and every piece becomes a checked row, so
             // "a;b;c" gives three rows; empty pieces are kept, so "a;;b" gives an empty middle
             // row.
-            String TYPE = this._FileTypes[comboBoxFileCategory.SelectedIndex];
+            String fileTypes = this._FileTypes[comboBoxFileCategory.SelectedIndex];
 
 			String[] pa;
-			pa = TYPE.Split(';');
+			pa = fileTypes.Split(';');
 			foreach(String pattern in pa)
 			{
 				ListViewItem item = new ListViewItem(pattern);
@@ -179,15 +179,15 @@ namespace RubCleaner
         {
             this.Cursor = Cursors.WaitCursor;
 
-            WindowEnumeration.WindowWrapper SYS = new WindowEnumeration.WindowWrapper();
+            WindowEnumeration.WindowWrapper desktop = new WindowEnumeration.WindowWrapper();
 
-            DirectoryTreeNode HKLogicalRoot = new DirectoryTreeNode();
-            HKLogicalRoot.Text = SYS.GetDisplayName();
-            HKLogicalRoot.ImageIndex = SYS.GetIconIndex();
-            HKLogicalRoot.SelectedImageIndex = SYS.GetIconIndex();
-            HKLogicalRoot.Tag = SYS;
+            DirectoryTreeNode rootNode = new DirectoryTreeNode();
+            rootNode.Text = desktop.GetDisplayName();
+            rootNode.ImageIndex = desktop.GetIconIndex();
+            rootNode.SelectedImageIndex = desktop.GetIconIndex();
+            rootNode.Tag = desktop;
 
-            System.Collections.ArrayList list = SYS.GetChildren();
+            System.Collections.ArrayList list = desktop.GetChildren();
             foreach (WindowEnumeration.WindowWrapper child in list)
             {
                 DirectoryTreeNode node = new DirectoryTreeNode();
@@ -200,16 +200,16 @@ namespace RubCleaner
                 if (child.IsContainer() && child.HasChildren())
                     node.Nodes.Add(Patching.ProcessMemoryPatcher.DecryptStringAt(5446));
 
-                HKLogicalRoot.Nodes.Add(node);
+                rootNode.Nodes.Add(node);
             }
 
             treeViewFolders.Nodes.Clear();
-            HKLogicalRoot.Expand();
-            treeViewFolders.Nodes.Add(HKLogicalRoot);
+            rootNode.Expand();
+            treeViewFolders.Nodes.Add(rootNode);
             this.Cursor = this.DefaultCursor;
         }
 
-        private void OnAddPathClick(object e, EventArgs @as)
+        private void OnAddPathClick(object sender, EventArgs e)
         {
             FDAddPathForm form = new FDAddPathForm();
 
@@ -220,13 +220,13 @@ namespace RubCleaner
                 // exactly these two values.
                 item.Tag = 1;
                 String temp = form.GetPath;
-                String TYPE = "";
-                LanLib.Languager.GetLanText(ref TYPE, this, Patching.ProcessMemoryPatcher.DecryptStringAt(5454));
+                String pathType = "";
+                LanLib.Languager.GetLanText(ref pathType, this, Patching.ProcessMemoryPatcher.DecryptStringAt(5454));
 
                 if (form.GetIsSkipPath)
                 {
                     item.Tag = 0;
-                    LanLib.Languager.GetLanText(ref TYPE, this, Patching.ProcessMemoryPatcher.DecryptStringAt(5476));
+                    LanLib.Languager.GetLanText(ref pathType, this, Patching.ProcessMemoryPatcher.DecryptStringAt(5476));
                 }
 
                 item.ImageIndex = 0;
@@ -234,7 +234,7 @@ namespace RubCleaner
                 // Text and Name are both the path, and the same path can be added more than once
                 // as separate rows.
                 item.Name = temp;
-                item.SubItems.Add(TYPE);
+                item.SubItems.Add(pathType);
                 listViewPaths.Items.Add(item);
             }
 
@@ -243,7 +243,7 @@ namespace RubCleaner
             form.Dispose();
         }
 
-        private void OnRemovePathClick(object e, EventArgs @as)
+        private void OnRemovePathClick(object sender, EventArgs e)
         {
             if (listViewPaths.SelectedItems.Count < 1)
                 return;
@@ -251,7 +251,7 @@ namespace RubCleaner
                 item.Remove();
         }
 
-        private void OnUseTreeCheckedChanged(object e, EventArgs @as)
+        private void OnUseTreeCheckedChanged(object sender, EventArgs e)
         {
             // Add and remove path only act on the list, so they are hidden while the tree is
             // shown.
@@ -265,7 +265,7 @@ namespace RubCleaner
 
         #region FileTreeViewControl
 
-        private void OnScanClick(object e, EventArgs @as)
+        private void OnScanClick(object sender, EventArgs e)
         {
             StringBuilder Scan = null;
             String str = "";
@@ -421,7 +421,7 @@ namespace RubCleaner
         #endregion
         #region ControlEvents
 
-        private void OnOptionsClick(object e, EventArgs @as)
+        private void OnOptionsClick(object sender, EventArgs e)
         {
             FDOptionForm form = new FDOptionForm();
 
@@ -432,14 +432,14 @@ namespace RubCleaner
             form.Dispose();
         }
 
-        private void OnAllFilesCheckedChanged(object e, EventArgs @as)
+        private void OnAllFilesCheckedChanged(object sender, EventArgs e)
         {
             // panelFileTypes starts disabled in the designer, which matches radioButtonAllFiles
             // being checked by default.
             this.panelFileTypes.Enabled = false;
         }
 
-        private void OnFileTypesCheckedChanged(object e, EventArgs @as)
+        private void OnFileTypesCheckedChanged(object sender, EventArgs e)
         {
             this.panelFileTypes.Enabled = true;
         }

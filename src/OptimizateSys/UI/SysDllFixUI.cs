@@ -106,7 +106,7 @@ namespace OptimizateSys.UI
         }
 
 
-        private void buttonFix_Click(object e, EventArgs x)
+        private void buttonFix_Click(object sender, EventArgs e)
         {
             string txt2 = base.GetStringLanText("jMGJH0Va");
             this.labelStatus.Text = txt2;
