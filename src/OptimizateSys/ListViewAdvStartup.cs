@@ -442,7 +442,7 @@ namespace OptimizateSys
             {
                 try
                 {
-                    OpenRegistry(regKeyHistory, subItem);
+                    DeleteSubKey(regKeyHistory, subItem);
                 }
                 catch (Exception er)
                 {
@@ -486,7 +486,7 @@ namespace OptimizateSys
             {
                 try
                 {
-                    OpenRegistry(regKey, subItem);
+                    DeleteSubKey(regKey, subItem);
                 }
                 catch (Exception er)
                 {
@@ -517,12 +517,12 @@ namespace OptimizateSys
         /// DeleteSubKey throws if the subkey is missing or has subkeys of its own. Errors are
         /// reported here and turned into false.
         /// </summary>
-        private bool OpenRegistry(RegistryKey key, string str)
+        private bool DeleteSubKey(RegistryKey key, string subKeyName)
         {
             bool bFlag = false;
             try
             {
-                key.DeleteSubKey(str);
+                key.DeleteSubKey(subKeyName);
                 bFlag = true;
             }
             catch (Exception e)

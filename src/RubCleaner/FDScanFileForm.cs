@@ -669,28 +669,28 @@ namespace RubCleaner
         /// 获取文件
         /// 
         /// 参数:
-        ///     strPath_1:文件路径
+        ///     strPath:文件路径
         /// 
         /// 返回值:
         ///     获得的文件字节
         /// </summary>
-        public int ReadByte(string strPath_1)
+        public int ReadByte(string strPath)
         {
-            int intFileLength = 0;
+            int firstByte = 0;
             try
             {
-                using (FileStream fs = new FileStream(strPath_1, FileMode.Open))
+                using (FileStream fs = new FileStream(strPath, FileMode.Open))
                 {
                     // Returns the first byte, -1 for an empty file, or 0 if the file cannot be
                     // opened.
-                    intFileLength = fs.ReadByte();
+                    firstByte = fs.ReadByte();
                     fs.Dispose();
                 }
             }
             catch
             {
             }
-            return intFileLength;
+            return firstByte;
         }
 
         /// <summary>
@@ -1258,11 +1258,11 @@ namespace RubCleaner
             }
         }
 
-        private void ProcessCheckedFiles(FileAction moo)
+        private void ProcessCheckedFiles(FileAction action)
         {
             foreach (ListViewItem item in lv_Results.CheckedItems)
             {
-                if (moo == FileAction.move)
+                if (action == FileAction.move)
                 {
                     // The path is rebuilt from the Folder column and the name. Every moved file
                     // goes straight into the data folder by name; a name already taken there, as by
@@ -1280,7 +1280,7 @@ namespace RubCleaner
                         item.Font = new System.Drawing.Font(item.Font.FontFamily, item.Font.Size, FontStyle.Strikeout);
                     }
                 }
-                else if (moo == FileAction.recycle)
+                else if (action == FileAction.recycle)
                 {
                     if (moveFileToRecycleBin(item.SubItems[4].Text + "\\" + item.Text))
                     {
@@ -1290,7 +1290,7 @@ namespace RubCleaner
                         item.Font = new System.Drawing.Font(item.Font.FontFamily, item.Font.Size, FontStyle.Strikeout);
                     }
                 }
-                else if (moo == FileAction.remove)
+                else if (action == FileAction.remove)
                 {
                     if (Common.CMM.DeleteFile(item.SubItems[4].Text + "\\" + item.Text))
                     {
