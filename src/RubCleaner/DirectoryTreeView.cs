@@ -12,7 +12,7 @@ namespace RubCleaner
     /// </summary>
     public class DirectoryTreeView : TreeView
     {
-        private const int PartlyChecked = 2;
+        internal const int PartlyChecked = 2;
         private bool updating = false;
 
         protected override void OnBeforeExpand(TreeViewCancelEventArgs e)

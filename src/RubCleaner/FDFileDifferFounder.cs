@@ -365,12 +365,12 @@ namespace RubCleaner
 
 
         /// <summary>
-        /// The node's own path is appended unless its StateImageIndex is 2; checked children with
+        /// The node's own path is appended unless it is partly checked; checked children with
         /// their own children are walked recursively, and checked leaves are appended directly.
         /// </summary>
         private void CollectTreePaths(TreeNode node, StringBuilder Scan)
         {
-            if (node.StateImageIndex != 2)
+            if (node.StateImageIndex != DirectoryTreeView.PartlyChecked)
                 Scan.Append(Patching.ProcessMemoryPatcher.DecryptStringAt(5626) + ((WindowEnumeration.WindowWrapper)node.Tag).GetPath());
 
             foreach (TreeNode node2 in node.Nodes)
