@@ -256,11 +256,8 @@ namespace OptimizateSys
             else
             {
                 item.Visible = true;
-                DataRowView row = null;
-               
-                    row = m_dvSource[intRowIndex];
-                    item.ShowRow(row, (Image)row.Row["Icon"]);
-              
+                DataRowView row = m_dvSource[intRowIndex];
+                item.ShowRow(row, (Image)row.Row["Icon"]);
             }
         }
 

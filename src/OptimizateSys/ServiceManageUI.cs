@@ -242,8 +242,7 @@ namespace OptimizateSys
                 return;
             }
             item.Visible = true;
-            DataRowView data = null;
-            data = dv[index];
+            DataRowView data = dv[index];
             item.SetServiceInfo(data, (data.Row["Img"] as Image));
         }
         void AddData()

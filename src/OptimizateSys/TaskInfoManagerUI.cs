@@ -236,8 +236,7 @@ namespace OptimizateSys
             }
 
             item.Visible = true;
-            DataRowView rowView = null;
-            rowView = taskView[rowIndex];
+            DataRowView rowView = taskView[rowIndex];
             // The icon is read from the row itself rather than from the slot; a row without one
             // shows none.
             item.LoadItem(rowView, rowView.Row[MemoryPatcher.DecryptResourceString(25156)] as Image);
