@@ -395,12 +395,12 @@ namespace RubCleaner.UI
 			ResetText();
 		}
 
-		private void OnFinishedScannerJieyou0(Scanner sc, Scanner.ScannerState state)
+		private void mScanner_FinishedScan(Scanner sc, Scanner.ScannerState state)
 		{
 
 		}
 
-		private void OnScannerPathEvent0(string path)
+		private void mScanner_UpdatePath(string path)
 		{
 			// Raised on the scan thread for every key; a paused scan waits here.
 			scanGate.WaitOne();
@@ -831,8 +831,8 @@ namespace RubCleaner.UI
 			string Path = null;
 			mScanner = new Scanner();
 			mScanner.StartNewSection += mScanner_onStartNewSection;
-			mScanner.FinishedScan += OnFinishedScannerJieyou0;
-			mScanner.UpdatePath += OnScannerPathEvent0;
+			mScanner.FinishedScan += mScanner_FinishedScan;
+			mScanner.UpdatePath += mScanner_UpdatePath;
 			mScanner.InvalidKey += mScanner_InvalidKey;
 			// The controls are changed on the panel's own thread, while this thread waits.
 			Invoke(new MethodInvoker(treeView1.CollapseAll));
