@@ -127,6 +127,22 @@ namespace Tests
                 Assert.True(Ui.Find<Button>(stopped, "btnScanner").Enabled);
                 Assert.False(Ui.Find<Button>(stopped, "btnDoScannerRegistry").Enabled);
             }
+
+            // Paused before its first section, one resume takes the scan on to its end.
+            RegistryScanner paused = new RegistryScanner();
+            using (Form form = Ui.Host(paused))
+            {
+                Button scan = Ui.Find<Button>(paused, "btnScanner");
+                Ui.WaitFor(() => scan.Text == "暂停");
+                scan.PerformClick();
+                Ui.Pump(1000);
+                Assert.Equal("继续", scan.Text);
+                scan.PerformClick();
+                Assert.Equal("暂停", scan.Text);
+                Label tip = Ui.Find<Label>(paused, "lblTip");
+                Ui.WaitFor(() => tip.Text.StartsWith("扫描完成"));
+                Assert.Contains(Ui.Find<TreeView>(paused, "treeView1").Nodes["ActiveX"].Nodes.Cast<DirectoryTreeNode>(), n => Same(n.KeyPath, BrokenClsid));
+            }
         }
 
         // Mono's registry gives key names in lower case, so names are compared so.

@@ -846,7 +846,6 @@ namespace RubCleaner.UI
 				Invoke(new MethodInvoker(node.Collapse));
 				Invoke((MethodInvoker)delegate { lblTip.Text = ss + node.Text; });
 				Path = node.Name;
-				m_ScannerState = ScanState.Working;
 				Invoke((MethodInvoker)delegate { node.ForeColor = Color.Green; });
 
 				// mScanner_InvalidKey adds its result nodes under this section, so it has to be
